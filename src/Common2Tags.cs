@@ -1,0 +1,146 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+
+namespace DALMEZA.FLnetCtrl
+//**************************************************************************************
+    //* 2byte変化検出(数値比較検出)タグのコレクション用クラス
+    //**************************************************************************************
+{
+    /// <summary>
+    /// Ordered list of word tags; every change except ResetCollection is refused while the node is
+    /// linked in.
+    /// </summary>
+    [TypeConverter(typeof(Common2TagsConverter)), Serializable]
+    public class Common2Tags : CollectionBase
+    {
+        //コンストラクタ
+        public Common2Tags(){
+        }
+
+        //コンストラクタ
+        public Common2Tags(Common2Tag[] oaInitialTags){
+            // An empty or null array leaves the list empty.
+            MethodReturnEnum nMethodReturn = AddRange(oaInitialTags);
+            if(nMethodReturn == MethodReturnEnum.MyNodeLinkIn){
+                new FLnetException(BaseErrorEnum.SetProperty2TagsFault, ErrorNumberEnum.LinkIn);
+            }
+        }
+
+        //this (Publicメソッド)
+        public Common2Tag this[int nIndex]{
+            get{
+                return (Common2Tag)List[nIndex];
+            }
+
+            set{
+                // Checks the link state with no per-tag check override.
+                if(Global.m_FLnetDll.IsLinkIn()){
+                    new FLnetException(BaseErrorEnum.SetProperty2TagsFault, ErrorNumberEnum.LinkIn);
+                }
+
+                List[nIndex] = value;
+            }
+        }
+
+        //Add (Publicメソッド)
+        public MethodReturnEnum Add(Common2Tag oTagItem){
+            // While linked in, nothing is added and MyNodeLinkIn is returned.
+            if(Global.m_FLnetDll.IsLinkIn()){
+                return MethodReturnEnum.MyNodeLinkIn;
+            }
+
+            List.Add(oTagItem);
+            return MethodReturnEnum.Normal;
+        }
+
+        //AddRange (Publicメソッド)
+        public MethodReturnEnum AddRange(Common2Tag[] oaTagItems){
+            // The link check comes before any item is added, so the call adds either every item or
+            // none.
+            if(Global.m_FLnetDll.IsLinkIn()){
+                return MethodReturnEnum.MyNodeLinkIn;
+            }
+
+            // A null or empty array returns Normal; null items inside the array are added as they
+            // are.
+            if(oaTagItems != null && oaTagItems.Length > 0){
+                foreach(Common2Tag oItem in oaTagItems){
+                    List.Add(oItem);
+                }
+            }
+
+            return MethodReturnEnum.Normal;
+        }
+
+        //Clear (Publicメソッド)
+        public MethodReturnEnum Clear(){
+            if(Global.m_FLnetDll.IsLinkIn()){
+                return MethodReturnEnum.MyNodeLinkIn;
+            }
+
+            List.Clear();
+            return MethodReturnEnum.Normal;
+        }
+
+        //Equals (Publicメソッド)
+        public override bool Equals(object obj){
+            if(obj == null ||  GetType() != obj.GetType()){
+                return false;
+            }
+
+            Common2Tags oTags = (Common2Tags)obj;
+
+            if(!Count.Equals(oTags.Count)){
+                return false;
+            }else{
+                // Order matters: the same tags in a different order do not compare equal.
+                for(int i=0; i<Count; i++){
+                    if(!this[i].Equals(oTags[i])){
+                        return false;
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        //GetHashCode (Publicメソッド)
+        public override int GetHashCode(){
+            return base.GetHashCode();
+        }
+
+        //RemoveAt (Publicメソッド)
+        public MethodReturnEnum RemoveAt(int nIndex){
+            if(Global.m_FLnetDll.IsLinkIn()){
+                return MethodReturnEnum.MyNodeLinkIn;
+            }
+
+            try{
+                // An index out of range becomes InvalidParameter, and the list stays as it was.
+                List.RemoveAt(nIndex);
+            }catch{
+                return MethodReturnEnum.InvalidParameter;
+            }
+
+            return MethodReturnEnum.Normal;
+        }
+
+        //ResetCollection (Internalメソッド)
+        internal void ResetCollection(){
+            // Clears the list without the link check; the designer uses it to reset.
+            List.Clear();
+        }
+
+        //ShouldSerializeCollection (Internalメソッド)
+        internal bool ShouldSerializeCollection(){
+            // The designer saves the collection only when it holds at least one tag.
+            return Count > 0;
+        }
+
+        //ToString (Internalメソッド)
+        internal string ToString(){
+            return Count + "件";
+        }
+    }
+}

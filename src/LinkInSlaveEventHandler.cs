@@ -1,0 +1,7 @@
+namespace DALMEZA.FLnetCtrl
+{
+	/// <summary>
+	/// スレーブノードリンク参加イベントのデリゲート
+	/// </summary>
+	public delegate void LinkInSlaveEventHandler(object sender, SlaveEventArgs e);
+}

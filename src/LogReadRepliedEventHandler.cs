@@ -1,0 +1,7 @@
+namespace DALMEZA.FLnetCtrl
+{
+	/// <summary>
+	/// ログデータリード応答イベントのデリゲート
+	/// </summary>
+	public delegate void LogReadRepliedEventHandler(object sender, LogReadRepliedEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace DALMEZA.FLnetCtrl
+{
+	/// <summary>
+	/// メッセージエラーイベントのデリゲート
+	/// </summary>
+	public delegate void MessageErrorEventHandler(object sender, MessageErrorEventArgs e);
+}

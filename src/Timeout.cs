@@ -1,0 +1,179 @@
+using System;
+using System.ComponentModel;
+
+namespace DALMEZA.FLnetCtrl
+{
+	/// <summary>
+	/// タイムアウト時間を表す構造体です
+	/// </summary>
+	[Serializable()]
+	[TypeConverter(typeof(TimeoutConverter))]
+	public class Timeout
+	{
+		/// <summary>
+		/// When true, each setter also passes the new value to the live driver. When false, only
+		/// the stored value changes, e.g. while the control is being designed.
+		/// </summary>
+		internal bool	m_bLinkDLL;
+		private uint	m_nLinkIn;
+		private uint	m_nMessageSend;
+		private uint	m_nMessageReply;
+		/// <summary>
+		/// コンストラクタ
+		///	初期化[リンクによる設定はしない]
+		/// </summary>
+		public Timeout()
+		{
+		}
+		/// <summary>
+		/// コンストラクタ[FL-net制御コンポーネント用]
+		///	内部値のみを初期化(リンク参加はしない)
+		/// </summary>
+		/// <param name="LinkDLL">リンクの有無</param>
+		internal Timeout(bool LinkDLL)
+		{
+			m_bLinkDLL = LinkDLL;
+		}
+		/// <summary>
+		/// コンストラクタ
+		///	初期化
+		/// </summary>
+		/// <param name="nLinkIn">リンク参加タイムアウト時間[ms]</param>
+		/// <param name="nMessageSend">メッセージ送信完了タイムアウト時間[ms]</param>
+		/// <param name="nMessageReply">メッセージ応答受信タイムアウト時間[ms]</param>
+		public Timeout(uint nLinkIn, uint nMessageSend, uint nMessageReply)
+		{
+			LinkIn			= nLinkIn;
+			MessageSend		= nMessageSend;
+			MessageReply	= nMessageReply;
+		}
+		/// <summary>
+		/// リンク参加タイムアウト時間です。
+		/// </summary>
+		[Description("リンク参加タイムアウト時間です[ms単位, 0～600,000(0=無限)]。")]
+		public uint LinkIn
+		{
+			get { return m_nLinkIn; }
+			set 
+			{
+				if (!Library.IsValid.Timeout(value))
+				{
+					new FLnetException(40, ErrorNumberEnum.Value);	
+				}
+				if (m_bLinkDLL == true)
+				{
+					// -1 in the other two positions leaves those timeouts untouched, so each
+					// property updates only its own value.
+					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout((int)value, -1, -1);
+					if (!Library.IsNormal(nErrorNumber))
+					{
+						new FLnetException(40, nErrorNumber);	
+					}
+				}
+				// The stored value is updated even after the checks above, because the created
+				// exceptions are not thrown.
+				m_nLinkIn = value; 
+			}
+		}
+		/// <summary>
+		/// 0 (infinite) is the default and is not serialized.
+		/// </summary>
+		internal bool ShouldSerializeLinkIn()
+		{
+			return (m_nLinkIn != 0);
+		}
+		internal void ResetLinkIn()
+		{
+			m_nLinkIn = 0;
+		}
+		/// <summary>
+		/// メッセージ送信完了タイムアウト時間です。
+		/// </summary>
+		[Description("メッセージ送信完了タイムアウト時間です[ms単位, 0～600,000(0=無限)]。")]
+		public uint MessageSend
+		{
+			get { return m_nMessageSend; }
+			set
+			{
+				if (!Library.IsValid.Timeout(value))
+				{
+					new FLnetException(41, ErrorNumberEnum.Value);	
+				}
+				if (m_bLinkDLL == true)
+				{
+					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout(-1, (int)value, -1);
+					if (!Library.IsNormal(nErrorNumber))
+					{
+						new FLnetException(41, nErrorNumber);	
+					}
+				}
+				m_nMessageSend = value; 
+			}
+		}
+		internal bool ShouldSerializeMessageSend()
+		{
+			return (m_nMessageSend != 0);
+		}
+		internal void ResetMessageSend()
+		{
+			m_nMessageSend = 0;
+		}
+		/// <summary>
+		/// メッセージ応答受信タイムアウト時間です。
+		/// </summary>
+		[Description("メッセージ応答受信タイムアウト時間です[ms単位, 0～600,000(0=無限)]。")]
+		public uint MessageReply
+		{
+			get { return m_nMessageReply; }
+			set 
+			{
+				if (!Library.IsValid.Timeout(value))
+				{
+					new FLnetException(42, ErrorNumberEnum.Value);	
+				}
+				if (m_bLinkDLL == true)
+				{
+					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout(-1, -1, (int)value);
+					if (!Library.IsNormal(nErrorNumber))
+					{
+						new FLnetException(42, nErrorNumber);	
+					}
+				}
+				m_nMessageReply = value; 
+			}
+		}
+		internal bool ShouldSerializeMessageReply()
+		{
+			return (m_nMessageReply != 0);
+		}
+		internal void ResetMessageReply()
+		{
+			m_nMessageReply = 0;
+		}
+		//親プロパティ用
+		internal bool ShouldSerializeTimeout() 
+		{
+			return (ShouldSerializeLinkIn() || ShouldSerializeMessageSend() || ShouldSerializeMessageReply());
+		}
+		internal void ResetTimeout()
+		{
+			ResetLinkIn();
+			ResetMessageSend();
+			ResetMessageReply();
+		}
+		//文字列変換
+		public override string ToString()
+		{
+			return (LinkIn + "," + MessageSend + "," + MessageReply);
+		}
+		/// <summary>
+		/// Expects the "LinkIn,MessageSend,MessageReply" form from ToString. The values go through
+		/// the setters, so they are range-checked and, if linked, sent to the driver.
+		/// </summary>
+		internal static Timeout Parse(string s)
+		{
+			string[] str = s.Split(new char[] { ',' }, 3);
+			return new Timeout(uint.Parse(str[0]), uint.Parse(str[1]), uint.Parse(str[2]));
+		}
+	}
+}
