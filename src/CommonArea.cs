@@ -279,13 +279,13 @@ namespace DALMEZA.FLnetCtrl
             {
                 if (!Library.IsValid.Com2Area(Address2, value))
                 {
-                    new FLnetException(BaseErrorEnum.SetAddress2Fault, ErrorNumberEnum.Value);
+                    new FLnetException(BaseErrorEnum.SetSize2Fault, ErrorNumberEnum.Value);
                 }
                 if (!IsTypeChange() && m_bLinkDLL)
                 {
                     ErrorNumberEnum nDLLReturn = Global.m_FLnetDll.SetCommon(Address1, Size1, Address2, value);
                     if(!Library.IsNormal(nDLLReturn)){
-                        new FLnetException(BaseErrorEnum.SetAddress2Fault, nDLLReturn);
+                        new FLnetException(BaseErrorEnum.SetSize2Fault, nDLLReturn);
                     }
                 }
                 m_nSize2 = value;

@@ -655,7 +655,7 @@ namespace DALMEZA.FLnetCtrl
 
 			/// <summary>
 			/// Parameter numbers used to identify the parameter that caused an error. The groups
-			/// use separate ranges: properties 0 to 18, common area 30 to 33, timeouts 40 to 42,
+			/// use separate ranges: properties 0 to 20, common area 30 to 33, timeouts 40 to 42,
 			/// lock block 50 to 51, tags 60 to 67, and the object 100 to 102. Because the ranges do
 			/// not overlap, each number identifies exactly one parameter. A new entry must stay
 			/// inside a free range.
@@ -699,7 +699,7 @@ namespace DALMEZA.FLnetCtrl
 				public struct Property
 				{
 					/// <summary>
-					/// Entries 15 to 18 are the command server settings. They have no matching name
+					/// Entries 15 to 20 are the command server and measurement settings. They have no matching name
 					/// in ParamName.Property.
 					/// </summary>
 					public const short LinkState		= 0;
@@ -721,6 +721,8 @@ namespace DALMEZA.FLnetCtrl
 					public const short CommandServerTcpIP	= 16;
 					public const short CommandServerUdp	= 17;
 					public const short CommandServerTcp	= 18;
+					public const short MeasureTokenTime	= 19;
+					public const short MeasureDataLog	= 20;
 				}
 				public struct TimeoutClass
 				{
@@ -974,6 +976,20 @@ namespace DALMEZA.FLnetCtrl
 			/// Length of the sub-code field.
 			/// </summary>
 			public const int SubCodeSize = 6;
+			/// <summary>ノード名の未使用部分を埋める文字</summary>
+			public const char NodeNamePad = '\0';
+			/// <summary>IPアドレス文字列のバッファサイズ[byte]</summary>
+			public const int IPAddressSize = 32;
+
+			/// <summary>タイマ分解能[ms]</summary>
+			public const int TimerResolution = 0;
+			/// <summary>タイマ種別[周期]</summary>
+			public const int TimerPeriodic = 1;
+
+			/// <summary>ブロック要求のエラーコード[範囲外のアドレス]</summary>
+			public const byte BlockAddressError = 1;
+			/// <summary>ブロック要求のエラーコード[ライト要求のロック中]</summary>
+			public const byte BlockLockError = 2;
 		}
 	}
 }

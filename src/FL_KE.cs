@@ -1045,7 +1045,7 @@ namespace DALMEZA.FLnetCtrl
 						nMinFrameInterval = (byte)nTmp3;
 						// Must be read inside the fixed block, because p stops pointing at pinned
 						// memory once the block ends.
-						FLnetObject oLocalIPResult = new FLnetObject(p);
+						FLnetObject oLocalIPResult = new FLnetObject(32, p);
 						oLocalIPResult.Encoding = System.Text.Encoding.Default;
 						sLocalIP = (string)oLocalIPResult;
 					}
@@ -1227,7 +1227,7 @@ namespace DALMEZA.FLnetCtrl
           case 5:         //Ver2.00 発信Timing不一致のため一部データだけが確定されている可能性を伝える
 					case 8:         //HFA_UNSUPPORT  'V1.13R
 						return MethodReturnEnum.Normal;
-					case (int)MethodReturnEnum.InvalidParameter:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadCommon1)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:         //HFA_ANOTHER_READ
@@ -1314,7 +1314,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:         //Ver2.00 発信Timing不一致のため一部データだけが確定されている可能性を伝える
 					case 8:         //HFA_UNSUPPORT  'V1.13R
 						return MethodReturnEnum.Normal;
-					case (int)MethodReturnEnum.InvalidParameter:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadCommon2)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:         //HFA_ANOTHER_READ
