@@ -155,12 +155,12 @@ namespace DALMEZA.FLnetCtrl.Tests
 		private readonly Process m_oProcess = new Process();
 		private readonly List<string> m_oLines = new List<string>();
 
-		public PeerNode(byte nNodeNo, string strCommonSend)
+		public PeerNode(byte nNodeNo, string strCommonSend, string strNodeName = "PEER")
 		{
 			string strExe = typeof(PeerNode).Assembly.Location;
 			bool bMono = Type.GetType("Mono.Runtime") != null;
 			m_oProcess.StartInfo.FileName = bMono ? "mono" : strExe;
-			m_oProcess.StartInfo.Arguments = (bMono ? "\"" + strExe + "\" " : "") + "peer " + nNodeNo + " " + strCommonSend;
+			m_oProcess.StartInfo.Arguments = (bMono ? "\"" + strExe + "\" " : "") + "peer " + nNodeNo + " " + strCommonSend + " " + strNodeName;
 			m_oProcess.StartInfo.UseShellExecute = false;
 			m_oProcess.StartInfo.RedirectStandardInput = true;
 			m_oProcess.StartInfo.RedirectStandardOutput = true;

@@ -9,7 +9,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 {
 	/// <summary>
 	/// Entry point of this assembly when it runs as a second node for the tests (one process is one
-	/// node):  peer NODENO A1,S1,A2,S2
+	/// node):  peer NODENO A1,S1,A2,S2 [NODENAME]
 	/// It puts an FLnetCtrl on a form, links in as that node with that send area, prints "ready"
 	/// when its own LinkIn event comes, prints every event as "event Name field=value ...", and runs
 	/// the commands read from its standard input, answering each with "ok ..." or "error ...":
@@ -25,9 +25,9 @@ namespace DALMEZA.FLnetCtrl.Tests
 
 		public static int Main(string[] args)
 		{
-			if (args.Length != 3 || args[0] != "peer")
+			if (args.Length < 3 || args[0] != "peer")
 			{
-				Console.WriteLine("usage: peer NODENO A1,S1,A2,S2");
+				Console.WriteLine("usage: peer NODENO A1,S1,A2,S2 [NODENAME]");
 				return 1;
 			}
 			Form oForm = new Form();
@@ -47,6 +47,10 @@ namespace DALMEZA.FLnetCtrl.Tests
 			{
 				s_oCtrl.NodeNo = byte.Parse(args[1]);
 				s_oCtrl.CommonSend = (CommonArea)Convert(args[2], typeof(CommonArea));
+				if (args.Length > 3)
+				{
+					s_oCtrl.NodeName = args[3];
+				}
 				s_oCtrl.LinkState = LinkStateEnum.LinkIn;
 				Thread oReader = new Thread(() =>
 				{
