@@ -4171,7 +4171,8 @@ namespace DALMEZA.FLnetCtrl
 
 		private void CbRecvReqWriteNetParam( int NodeNo, int Common1Addr, int Common1Bytes, int Common2Addr, int Common2Words, IntPtr NodeName, int SetMask )
 		{
-			CommonArea Area = new CommonArea((ushort)Common1Addr, (ushort)Common1Bytes, (ushort)Common2Addr, (ushort)Common2Words);
+			// Common #1 arrives in bytes and is halved to words, as in SetConfigParam below.
+			CommonArea Area = new CommonArea((ushort)(Common1Addr / 2), (ushort)(Common1Bytes / 2), (ushort)Common2Addr, (ushort)Common2Words);
 			// Bit 0 of SetMask selects the common area and bit 1 the node name.
 			bool bComm = Library.GetBit((ushort)SetMask, 0);
 			bool bName = Library.GetBit((ushort)SetMask, 1);
