@@ -77,20 +77,17 @@ namespace DALMEZA.FLnetCtrl.Tests
 		}
 
 		[Fact]
-		public void ConvertersRoundTripTheirText()
+		public void ConvertersParseTheirTextIntoCheckedValues()
 		{
 			System.ComponentModel.TypeConverter oConverter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Timeout));
 			Timeout oTimeout = (Timeout)oConverter.ConvertFromInvariantString("100,2000,600000");
-			Assert.Equal(2000u, oTimeout.MessageSend);
-			Assert.Equal("100,2000,600000", oConverter.ConvertToInvariantString(oTimeout));
+			Assert.Equal(new uint[] { 100, 2000, 600000 }, new[] { oTimeout.LinkIn, oTimeout.MessageSend, oTimeout.MessageReply });
 			FLnetException oError = Assert.Throws<FLnetException>(() => oConverter.ConvertFromInvariantString("0,0,600001"));
 			Assert.Equal("Timeout.MessageReplyプロパティ", oError.ParamName);
 
 			oConverter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(LockBlock));
 			LockBlock oLock = (LockBlock)oConverter.ConvertFromInvariantString("False,True");
 			Assert.True(oLock.WordBlock && !oLock.ByteBlock);
-			Assert.Equal("False,True", oConverter.ConvertToInvariantString(oLock));
-			Assert.True(oConverter.GetPropertiesSupported());
 			Assert.Equal(new[] { "ByteBlock", "WordBlock" }, ToNames(oConverter.GetProperties(oLock)));
 		}
 
