@@ -756,19 +756,16 @@ namespace DALMEZA.FLnetCtrl
 
 		#region メソッド(メッセージ)
 		/// <summary>
-		/// 要求先のノード番号(1～254, 255=マルチキャスト)、引数と自ノードの参加状態を確認します。
+		/// 要求先のノード番号(1～254, 255=マルチキャスト)と引数が無効ならInvalidParameter、
+		/// 自ノードがリンク離脱中ならMyNodeLinkOut、要求を送信できればnullを返します。
 		/// </summary>
-		private MethodReturnEnum CheckRequest(byte nNodeNo, bool bValid)
+		private MethodReturnEnum? CheckRequest(byte nNodeNo, bool bValid)
 		{
 			if (!bValid || !(Library.IsValid.NodeNo(nNodeNo, false) || Library.IsMultiNodeNo(nNodeNo)))
 			{
 				return MethodReturnEnum.InvalidParameter;
 			}
-			if (!Global.m_FLnetDll.IsLinkIn())
-			{
-				return MethodReturnEnum.MyNodeLinkOut;
-			}
-			return MethodReturnEnum.Normal;
+			return CheckLinkIn();
 		}
 
 		/// <summary>
@@ -776,12 +773,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqReadByteBlock(byte nNodeNo, uint nAddress, uint nSize)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, Library.IsValid.ByteBlockArea(nAddress, nSize));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqReadByteBlock(nNodeNo, nAddress, nSize));
+			return CheckRequest(nNodeNo, Library.IsValid.ByteBlockArea(nAddress, nSize)) ?? ToMethodReturn(Global.m_FLnetDll.ReqReadByteBlock(nNodeNo, nAddress, nSize));
 		}
 
 		/// <summary>
@@ -789,12 +781,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqWriteByteBlock(byte nNodeNo, uint nAddress, FLnetObject oData)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, oData != null && Library.IsValid.ByteBlockArea(nAddress, (uint)oData.Bytes));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqWriteByteBlock(nNodeNo, nAddress, oData));
+			return CheckRequest(nNodeNo, oData != null && Library.IsValid.ByteBlockArea(nAddress, (uint)oData.Bytes)) ?? ToMethodReturn(Global.m_FLnetDll.ReqWriteByteBlock(nNodeNo, nAddress, oData));
 		}
 
 		/// <summary>
@@ -802,12 +789,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqReadWordBlock(byte nNodeNo, uint nAddress, uint nWords)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, Library.IsValid.WordBlockArea(nAddress, nWords));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqReadWordBlock(nNodeNo, nAddress, nWords));
+			return CheckRequest(nNodeNo, Library.IsValid.WordBlockArea(nAddress, nWords)) ?? ToMethodReturn(Global.m_FLnetDll.ReqReadWordBlock(nNodeNo, nAddress, nWords));
 		}
 
 		/// <summary>
@@ -815,12 +797,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqWriteWordBlock(byte nNodeNo, uint nAddress, FLnetObject oData)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, Library.IsValid.WordBlockArea(nAddress, (uint)((ushort[])oData).Length));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqWriteWordBlock(nNodeNo, nAddress, oData));
+			return CheckRequest(nNodeNo, Library.IsValid.WordBlockArea(nAddress, (uint)((ushort[])oData).Length)) ?? ToMethodReturn(Global.m_FLnetDll.ReqWriteWordBlock(nNodeNo, nAddress, oData));
 		}
 
 		/// <summary>
@@ -828,12 +805,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqReadNetParam(byte nNodeNo)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, true);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqReadNetParam(nNodeNo));
+			return CheckRequest(nNodeNo, true) ?? ToMethodReturn(Global.m_FLnetDll.ReqReadNetParam(nNodeNo));
 		}
 
 		/// <summary>
@@ -845,12 +817,7 @@ namespace DALMEZA.FLnetCtrl
 		/// <param name="sNodeName">ノード名[MAX10byte]</param>
 		public MethodReturnEnum ReqWriteNetParam(byte nNodeNo, WriteNetParamEnum nWriteItem, CommonArea oCommon, string sNodeName)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, Enum.IsDefined(typeof(WriteNetParamEnum), nWriteItem) && oCommon != null && IsValidNodeName(sNodeName));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqWriteNetParam(nNodeNo, nWriteItem, oCommon, sNodeName.PadRight(Const.Val.NodeNameSize, Const.Val.NodeNamePad)));
+			return CheckRequest(nNodeNo, Enum.IsDefined(typeof(WriteNetParamEnum), nWriteItem) && oCommon != null && IsValidNodeName(sNodeName)) ?? ToMethodReturn(Global.m_FLnetDll.ReqWriteNetParam(nNodeNo, nWriteItem, oCommon, sNodeName.PadRight(Const.Val.NodeNameSize, Const.Val.NodeNamePad)));
 		}
 
 		/// <summary>
@@ -860,12 +827,7 @@ namespace DALMEZA.FLnetCtrl
 		/// <param name="bRunCommand">True=運転(RUN), False=停止(STOP)</param>
 		public MethodReturnEnum ReqRunStop(byte nNodeNo, bool bRunCommand)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, true);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqRunStop(nNodeNo, bRunCommand));
+			return CheckRequest(nNodeNo, true) ?? ToMethodReturn(Global.m_FLnetDll.ReqRunStop(nNodeNo, bRunCommand));
 		}
 
 		/// <summary>
@@ -873,12 +835,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqProfileRead(byte nNodeNo)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, true);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqProfileRead(nNodeNo));
+			return CheckRequest(nNodeNo, true) ?? ToMethodReturn(Global.m_FLnetDll.ReqProfileRead(nNodeNo));
 		}
 
 		/// <summary>
@@ -886,12 +843,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqLogRead(byte nNodeNo)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, true);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqLogRead(nNodeNo));
+			return CheckRequest(nNodeNo, true) ?? ToMethodReturn(Global.m_FLnetDll.ReqLogRead(nNodeNo));
 		}
 
 		/// <summary>
@@ -899,12 +851,7 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqLogClear(byte nNodeNo)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, true);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqLogClear(nNodeNo));
+			return CheckRequest(nNodeNo, true) ?? ToMethodReturn(Global.m_FLnetDll.ReqLogClear(nNodeNo));
 		}
 
 		/// <summary>
@@ -912,10 +859,10 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		public MethodReturnEnum ReqEchoMessage(byte nNodeNo, FLnetObject oData)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, oData != null);
-			if (!Library.IsMethodReturnNormal(nReturn))
+			MethodReturnEnum? nReturn = CheckRequest(nNodeNo, oData != null);
+			if (nReturn != null)
 			{
-				return nReturn;
+				return nReturn.Value;
 			}
 			m_oEchoData = oData;
 			return ToMethodReturn(Global.m_FLnetDll.ReqEchoMessage(nNodeNo, oData));
@@ -929,12 +876,7 @@ namespace DALMEZA.FLnetCtrl
 		/// <param name="oData">送信データ</param>
 		public MethodReturnEnum SendUserMessage(byte nNodeNo, ushort nMessageNo, FLnetObject oData)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, oData != null && Library.IsValid.UserMessageNo(nMessageNo));
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.SendUserMessage(nNodeNo, nMessageNo, oData));
+			return CheckRequest(nNodeNo, oData != null && Library.IsValid.UserMessageNo(nMessageNo)) ?? ToMethodReturn(Global.m_FLnetDll.SendUserMessage(nNodeNo, nMessageNo, oData));
 		}
 
 		/// <summary>
@@ -946,12 +888,7 @@ namespace DALMEZA.FLnetCtrl
 		/// <param name="oData">送信データ</param>
 		public MethodReturnEnum ReqVendorMessage(byte nNodeNo, FLnetObject oVendorName, FLnetObject oSubCode, FLnetObject oData)
 		{
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, oVendorName != null && oSubCode != null && oData != null);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.ReqVendorMessage(nNodeNo, oVendorName, oSubCode, oData));
+			return CheckRequest(nNodeNo, oVendorName != null && oSubCode != null && oData != null) ?? ToMethodReturn(Global.m_FLnetDll.ReqVendorMessage(nNodeNo, oVendorName, oSubCode, oData));
 		}
 
 		/// <summary>
@@ -963,12 +900,7 @@ namespace DALMEZA.FLnetCtrl
 			{
 				return MethodReturnEnum.VendorMessageNotSupport;
 			}
-			MethodReturnEnum nReturn = CheckRequest(nNodeNo, Enum.IsDefined(typeof(ReplyMessageResultEnum), nResult) && oVendorName != null && oSubCode != null && oData != null);
-			if (!Library.IsMethodReturnNormal(nReturn))
-			{
-				return nReturn;
-			}
-			return ToMethodReturn(Global.m_FLnetDll.RepVendorMessage(nNodeNo, nResult, oVendorName, oSubCode, oData));
+			return CheckRequest(nNodeNo, Enum.IsDefined(typeof(ReplyMessageResultEnum), nResult) && oVendorName != null && oSubCode != null && oData != null) ?? ToMethodReturn(Global.m_FLnetDll.RepVendorMessage(nNodeNo, nResult, oVendorName, oSubCode, oData));
 		}
 		#endregion
 

@@ -5,60 +5,13 @@ namespace DALMEZA.FLnetCtrl
 {
 	#region LockBlockクラスのコンバータクラス
 	/// <summary>
-	/// LockBlockをプロパティグリッドで展開でき、"ByteBlock,WordBlock"の1つの文字列としても編集できるようにします。
+	/// LockBlockを"ByteBlock,WordBlock"の文字列で編集できるようにします。
 	/// </summary>
-	internal class LockBlockConverter : TypeConverter
+	internal class LockBlockConverter : CommaTextConverter<LockBlock>
 	{
-		//GetPropertiesSupportedメソッド
-		public override bool GetPropertiesSupported(ITypeDescriptorContext context)
+		public LockBlockConverter()
+			: base(new string[] { "ByteBlock", "WordBlock" }, LockBlock.Parse)
 		{
-			return true;
-		}
-
-		//GetPropertiesメソッド
-		public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
-		{
-			return TypeDescriptor.GetProperties(value, attributes, true).Sort(new string[] {"ByteBlock", "WordBlock"});
-		}
-
-		//CanConvertToメソッド
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
-		{
-			if (destinationType == typeof(LockBlock))
-			{
-				return true;
-			}
-			return base.CanConvertTo(context, destinationType);
-		}
-
-		//ConvertToメソッド
-		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, Object value, Type destinationType)
-		{
-			if (destinationType == typeof(string) && value is LockBlock)
-			{
-				return ((LockBlock) value).ToString();
-			}
-			return base.ConvertTo(context, culture, value, destinationType);
-		}
-
-		//CanConvertFromメソッド
-		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-		{
-			if (sourceType == typeof(string))
-			{
-				return true;
-			}
-			return base.CanConvertFrom(context, sourceType);
-		}
-
-		//ConvertFromメソッド
-		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, Object value)
-		{
-			if (value is string)
-			{
-				return LockBlock.Parse(value.ToString());
-			}
-			return base.ConvertFrom(context, culture, value);
 		}
 	}
 	#endregion

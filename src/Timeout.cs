@@ -3,12 +3,22 @@ using System.ComponentModel;
 
 namespace DALMEZA.FLnetCtrl
 {
-	#region Timeoutクラスのコンバータクラス
+	#region カンマ区切り文字列のコンバータクラス
 	/// <summary>
-	/// Timeoutをプロパティグリッドで展開でき、"LinkIn,MessageSend,MessageReply"の1つの文字列としても編集できるようにします。
+	/// プロパティグリッドで決まった順に展開でき、ToStringとParseのカンマ区切りの文字列でも編集できるようにします。
+	/// TimeoutConverterとLockBlockConverterの基本クラスです。
 	/// </summary>
-	internal class TimeoutConverter : TypeConverter
+	internal abstract class CommaTextConverter<T> : TypeConverter where T : class
 	{
+		private readonly string[] m_saProperty;
+		private readonly Func<string, T> m_oParse;
+
+		protected CommaTextConverter(string[] saProperty, Func<string, T> oParse)
+		{
+			m_saProperty = saProperty;
+			m_oParse = oParse;
+		}
+
 		//GetPropertiesSupportedメソッド
 		public override bool GetPropertiesSupported(ITypeDescriptorContext context)
 		{
@@ -18,25 +28,15 @@ namespace DALMEZA.FLnetCtrl
 		//GetPropertiesメソッド
 		public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
 		{
-			return TypeDescriptor.GetProperties(value, attributes, true).Sort(new string[] {"LinkIn", "MessageSend", "MessageReply"});
-		}
-
-		//CanConvertToメソッド
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
-		{
-			if (destinationType == typeof(Timeout))
-			{
-				return true;
-			}
-			return base.CanConvertTo(context, destinationType);
+			return TypeDescriptor.GetProperties(value, attributes, true).Sort(m_saProperty);
 		}
 
 		//ConvertToメソッド
 		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, Object value, Type destinationType)
 		{
-			if (destinationType == typeof(string) && value is Timeout)
+			if (destinationType == typeof(string) && value is T)
 			{
-				return ((Timeout) value).ToString();
+				return value.ToString();
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
@@ -56,9 +56,21 @@ namespace DALMEZA.FLnetCtrl
 		{
 			if (value is string)
 			{
-				return Timeout.Parse(value.ToString());
+				return m_oParse((string)value);
 			}
 			return base.ConvertFrom(context, culture, value);
+		}
+	}
+	#endregion
+	#region Timeoutクラスのコンバータクラス
+	/// <summary>
+	/// Timeoutを"LinkIn,MessageSend,MessageReply"の文字列で編集できるようにします。
+	/// </summary>
+	internal class TimeoutConverter : CommaTextConverter<Timeout>
+	{
+		public TimeoutConverter()
+			: base(new string[] { "LinkIn", "MessageSend", "MessageReply" }, Timeout.Parse)
+		{
 		}
 	}
 	#endregion
