@@ -52,6 +52,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 				Assert.Equal(MethodReturnEnum.TargetNodeLinkOut, oNode.Ctrl.GetNodeState(2, out oState));
 
 				// The peer's area is taken now: a node whose area overlaps it cannot join.
+				oNode.ClearEvents();
 				oPeer.Send("set LinkState LinkIn");
 				oNode.WaitEvent<LinkInEventArgs>("LinkIn", e => e.NodeNo == 2);
 				oNode.Ctrl.LinkState = LinkStateEnum.LinkOut;
