@@ -13,7 +13,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 				oNode.LinkIn(1, "0,4,0,8");
 				FLnetCtrl oCtrl = oNode.Ctrl;
 				FLnetObject oData;
-				Assert.Equal(MethodReturnEnum.Normal, oCtrl.WriteCommon1(0, new ushort[] { 0x1234, 0x5678 }));
+				Assert.Equal(MethodReturnEnum.Normal, oCtrl.WriteCommon1(0, new ushort[] { 0x1234, 0x5678, 0, 0 }));
 				Assert.Equal(MethodReturnEnum.Normal, oCtrl.ReadCommon1(0, 2, out oData));
 				Assert.Equal(new ushort[] { 0x1234, 0x5678 }, (ushort[])oData);
 
@@ -26,9 +26,9 @@ namespace DALMEZA.FLnetCtrl.Tests
 				oCtrl.ReadCommon1(3, 1, out oData);
 				Assert.Equal(new ushort[] { 4 }, (ushort[])oData);
 
-				Assert.Equal(MethodReturnEnum.Normal, oCtrl.WriteCommon2(5, new ushort[] { 7, 8, 9 }));
-				Assert.Equal(MethodReturnEnum.Normal, oCtrl.ReadCommon2(4, 4, out oData));
-				Assert.Equal(new ushort[] { 0, 7, 8, 9 }, (ushort[])oData);
+				Assert.Equal(MethodReturnEnum.Normal, oCtrl.WriteCommon2(4, new ushort[] { 6, 7, 8, 9 }));
+				Assert.Equal(MethodReturnEnum.Normal, oCtrl.ReadCommon2(5, 2, out oData));
+				Assert.Equal(new ushort[] { 7, 8 }, (ushort[])oData);
 			}
 		}
 

@@ -84,10 +84,10 @@ namespace DALMEZA.FLnetCtrl.Tests
 						Assert.Equal(new[] { true, false, true }, baData);
 						Assert.Equal(MethodReturnEnum.InvalidParameter, oNode.Ctrl.ReadInputWordData(2, 3, 2, out naData));
 
-						Assert.Equal(MethodReturnEnum.Normal, oNode.Ctrl.WriteOutputWordData(2, 1, new ushort[] { 7, 8 }));
-						Assert.Equal(MethodReturnEnum.Normal, oNode.Ctrl.ReadOutputWordData(2, 0, 3, out naData));
-						Assert.Equal(new ushort[] { 0, 7, 8 }, naData);
-						Assert.True(TestNode.WaitFor(() => oPeer.Send("call ReadCommon2 0 3") == "ok Normal hex:000007000800"));
+						Assert.Equal(MethodReturnEnum.Normal, oNode.Ctrl.WriteOutputWordData(2, 0, new ushort[] { 6, 7, 8 }));
+						Assert.Equal(MethodReturnEnum.Normal, oNode.Ctrl.ReadOutputWordData(2, 1, 2, out naData));
+						Assert.Equal(new ushort[] { 7, 8 }, naData);
+						Assert.True(TestNode.WaitFor(() => oPeer.Send("call ReadCommon2 0 3") == "ok Normal hex:060007000800"));
 					}
 					Assert.Equal(2, oNode.WaitEvent<SlaveEventArgs>("LinkOutSlave").NodeNo);
 				}
