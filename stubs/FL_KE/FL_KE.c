@@ -79,8 +79,9 @@
  *   linked in -> LEAVE, LinkOut(own, 2).
  *   A reply is passed on to the Recv callback even when it comes after its ReplyTimeout.
  *   Callbacks: API calls and the receive/timer threads queue events; one dispatcher thread calls
- *   them in order without holding the lock. The setting-tool callbacks (results by reference)
- *   are called directly from the command-server thread, also without the lock.
+ *   them in order without holding the lock and ends after 500 ms without events. The setting-tool
+ *   callbacks (results by reference) are called, also without the lock, from a thread that the
+ *   command-server thread starts for each frame and waits for.
  *   Node name: 10 bytes NUL-padded. Own vendor "STAND-IN", maker type "LOOPBACK".
  *   Slave IO: the own node is the master; input areas live in the slaves' areas, output areas
  *   in the own send area; status areas are 19 words (w0 StatusNo/RemoteControl, w1-2 InputPoint,
@@ -198,7 +199,7 @@ typedef void (*f_streset)(uint32_t, int32_t *, int32_t *);
 
 /* ---- constants ---- */
 enum { PORT_BASE = 55000, CMD_PORT = 55100, JOIN_WAIT_MS = 300, CYCLE_MS = 100, SILENT_MS = 1000,
-       TICK_MS = 20, HDR = 72, MAXDATA = 16384, NPEND = 256 };
+       TICK_MS = 20, HDR = 72, MAXDATA = 16384, NPEND = 256, DISP_IDLE_MS = 500 };
 #define TRIAL_US (60LL * 60 * 1000000)
 enum { F_CYCLIC = 1, F_LEAVE, F_REQ, F_REP, F_USER };
 enum { TC_BREAD = 65003, TC_BWRITE, TC_WREAD, TC_WWRITE, TC_NPREAD, TC_NPWRITE, TC_STOP, TC_RUN,
@@ -228,8 +229,8 @@ static pthread_mutex_t mx = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t cv = PTHREAD_COND_INITIALIZER;
 static fp_t g_cb[CB_COUNT];
 static ev *q_head, *q_tail;
-static int g_run_threads, g_attached;
-static pthread_t th_rx, th_timer, th_disp;
+static int g_run_threads, g_attached, g_disp;
+static pthread_t th_rx, th_timer;
 
 static nodeinfo me = { .vendor = "STAND-IN", .maker = "LOOPBACK", .token = 255, .run = 1 };
 static nodeinfo peer[256];
@@ -248,8 +249,8 @@ static struct { int on; uint32_t id; int64_t start_us; HFA_IP log[10]; } dl;
 static HFA_SLAVES_INFO g_io;
 static uint8_t txb[HDR + 2 * MAXDATA], rxb[65536];
 
-typedef struct { int tcp, fd, run; char ip[32]; pthread_t th; } srv_t;
-static srv_t srv[2] = { { 0, -1, 0, "", 0 }, { 1, -1, 0, "", 0 } };
+typedef struct { int tcp, fd, run; char ip[32]; pthread_t th, job; } srv_t;
+static srv_t srv[2] = { { 0, -1, 0, "", 0, 0 }, { 1, -1, 0, "", 0, 0 } };
 
 #define LOCK pthread_mutex_lock(&mx)
 #define UNLOCK pthread_mutex_unlock(&mx)
@@ -280,13 +281,17 @@ static int parse_ip(const char *s, char *out, struct in_addr *a)
     return 0;
 }
 
-/* queue an event for the dispatcher (lock held) */
+static void *disp_main(void *u);
+
+/* queue an event for the dispatcher, starting one if none runs (lock held) */
 static ev *post(int cb, int a0, int a1, int a2, int a3)
 {
     ev *e = calloc(1, sizeof *e);
+    pthread_t th;
     e->cb = cb; e->a[0] = a0; e->a[1] = a1; e->a[2] = a2; e->a[3] = a3;
     if (q_tail) q_tail->next = e; else q_head = e;
     q_tail = e;
+    if (!g_disp && !pthread_create(&th, NULL, disp_main, NULL)) { g_disp = 1; pthread_detach(th); }
     pthread_cond_signal(&cv);
     return e;
 }
@@ -321,13 +326,21 @@ static void call(ev *e, fp_t f)
     }
 }
 
+/* The dispatcher ends after DISP_IDLE_MS without events (post starts a new one) and nobody joins
+   it: Mono waits at exit for every thread that has called into managed code while it lives, and
+   a join at exit would wait for a thread that Mono no longer lets in. */
 static void *disp_main(void *u)
 {
     (void)u;
     LOCK;
     for (;;) {
-        while (!q_head && g_run_threads) pthread_cond_wait(&cv, &mx);
-        if (!g_run_threads) break;
+        struct timespec due;
+        clock_gettime(CLOCK_REALTIME, &due);
+        due.tv_sec += DISP_IDLE_MS / 1000;
+        due.tv_nsec += DISP_IDLE_MS % 1000 * 1000000L;
+        if (due.tv_nsec >= 1000000000L) { due.tv_sec++; due.tv_nsec -= 1000000000L; }
+        while (!q_head && g_run_threads && pthread_cond_timedwait(&cv, &mx, &due) != ETIMEDOUT) {}
+        if (!q_head || !g_run_threads) break;
         ev *e = q_head;
         q_head = e->next;
         if (!q_head) q_tail = NULL;
@@ -338,6 +351,7 @@ static void *disp_main(void *u)
         free(e);
         LOCK;
     }
+    g_disp = 0;
     UNLOCK;
     return NULL;
 }
@@ -888,7 +902,6 @@ API int32_t HFA_AttachLink(void **id)
         if (g_ep < 0) g_ep = epoll_create1(0);
         pthread_create(&th_rx, NULL, rx_main, NULL);
         pthread_create(&th_timer, NULL, timer_main, NULL);
-        pthread_create(&th_disp, NULL, disp_main, NULL);
     }
     g_attached = 1;
     UNLOCK;
@@ -913,8 +926,6 @@ API int32_t HFA_DetachLink(void *id)
     if (was) {
         pthread_join(th_rx, NULL);
         pthread_join(th_timer, NULL);
-        if (pthread_equal(pthread_self(), th_disp)) pthread_detach(th_disp);
-        else pthread_join(th_disp, NULL);
     }
     LOCK;
     while (q_head) { ev *e = q_head; q_head = e->next; free(e->buf); free(e); }
@@ -1522,6 +1533,23 @@ static int cmd_handle(const uint8_t *in, int n, uint32_t tool, uint8_t *out)
     return 28 + dlen;
 }
 
+/* A frame's handler runs on a thread of its own that ends with the frame, so that the server
+   thread never calls into managed code and never keeps a Mono program from ending. */
+typedef struct { const uint8_t *in; int n; uint32_t tool; uint8_t *out; int m; } job_t;
+static void *job_main(void *u)
+{
+    job_t *j = u;
+    j->m = cmd_handle(j->in, j->n, j->tool, j->out);
+    return NULL;
+}
+static int cmd_job(srv_t *s, const uint8_t *in, int n, uint32_t tool, uint8_t *out)
+{
+    job_t j = { in, n, tool, out, 0 };
+    if (pthread_create(&s->job, NULL, job_main, &j)) return 0;
+    pthread_join(s->job, NULL);
+    return j.m;
+}
+
 static void *udp_main(void *u)
 {
     srv_t *s = u;
@@ -1532,7 +1560,7 @@ static void *udp_main(void *u)
         struct sockaddr_in a;
         socklen_t al = sizeof a;
         int n = recvfrom(s->fd, in, sizeof in, 0, (struct sockaddr *)&a, &al);
-        int m = n > 0 ? cmd_handle(in, n, a.sin_addr.s_addr, out) : 0;
+        int m = n > 0 ? cmd_job(s, in, n, a.sin_addr.s_addr, out) : 0;
         if (m > 0) sendto(s->fd, out, m, 0, (struct sockaddr *)&a, al);
     }
     return NULL;
@@ -1544,9 +1572,11 @@ static int rd_full(srv_t *s, int c, uint8_t *b, int n)
         struct pollfd pf = { c, POLLIN, 0 };
         if (!s->run) return -1;
         int k = poll(&pf, 1, 100);
+        if (k < 0 && errno == EINTR) continue;
         if (k < 0) return -1;
         if (k == 0) continue;
-        if ((k = recv(c, b + got, n - got, 0)) <= 0) return -1;
+        if ((k = recv(c, b + got, n - got, 0)) < 0 && errno == EINTR) continue;
+        if (k <= 0) return -1;
         got += k;
     }
     return 0;
@@ -1567,7 +1597,7 @@ static void *tcp_main(void *u)
         while (rd_full(s, c, hb, 4) == 0) {       /* one connection at a time */
             uint32_t len = (uint32_t)r32(hb);
             if (len > sizeof in || rd_full(s, c, in, len)) break;
-            int m = cmd_handle(in, len, a.sin_addr.s_addr, out + 4);
+            int m = cmd_job(s, in, len, a.sin_addr.s_addr, out + 4);
             if (m > 0) {
                 w32(out, m);
                 if (send(c, out, m + 4, MSG_NOSIGNAL) < 0) break;
@@ -1603,7 +1633,7 @@ static int cmd_stop(int tcp)
     srv_t *s = &srv[tcp];
     if (!s->run) return 0;
     s->run = 0;
-    if (pthread_equal(pthread_self(), s->th)) pthread_detach(s->th); else pthread_join(s->th, NULL);
+    if (pthread_equal(pthread_self(), s->job)) pthread_detach(s->th); else pthread_join(s->th, NULL);
     close(s->fd);
     s->fd = -1;
     s->ip[0] = 0;

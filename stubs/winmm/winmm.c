@@ -2,7 +2,9 @@
  * winmm.c - stand-in for Windows' multimedia timer (winmm.dll timeSetEvent / timeKillEvent),
  * for Linux only: Mono loads it as libwinmm.so for DllImport("winmm.dll") (src/Win32API.cs).
  * Each timer is one thread that waits uDelay ms between calls of cb(id, 0, dwUser, 0, 0);
- * uFlags bit 0 set = periodic, else one shot. uResolution is ignored.
+ * uFlags bit 0 set = periodic, else one shot. uResolution is ignored. timeKillEvent does not wait
+ * for the thread (a callback under way may still end after it): under Mono a join at exit would
+ * wait for a thread that can no longer enter managed code.
  *
  * Build: gcc -shared -fPIC -O2 -Wall -o libwinmm.so stubs/winmm/winmm.c -lpthread
  */
@@ -12,7 +14,7 @@
 #include <time.h>
 
 typedef void (*timer_cb)(int id, int msg, int user, int dw1, int dw2);
-typedef struct tmr { struct tmr *next; int id, delay, user, periodic, stop, selffree; timer_cb cb; pthread_t th; } tmr;
+typedef struct tmr { struct tmr *next; int id, delay, user, periodic, stop; timer_cb cb; pthread_t th; } tmr;
 
 static pthread_mutex_t mx = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t cv;
@@ -51,13 +53,11 @@ static void *run(void *arg)
         pthread_mutex_lock(&mx);
         if (!t->periodic && !t->stop) {      /* a one-shot timer ends by itself */
             unlink_timer(t);
-            t->stop = t->selffree = 1;
-            pthread_detach(pthread_self());
+            t->stop = 1;
         }
     }
-    int selffree = t->selffree;
     pthread_mutex_unlock(&mx);
-    if (selffree) free(t);
+    free(t);
     return NULL;
 }
 
@@ -72,6 +72,7 @@ int timeSetEvent(int uDelay, int uResolution, timer_cb cb, int dwUser, int uFlag
     pthread_mutex_lock(&mx);                 /* held until t->th is set: the thread starts with lock */
     t->id = next_id++;
     if (pthread_create(&t->th, NULL, run, t)) { pthread_mutex_unlock(&mx); free(t); return 0; }
+    pthread_detach(t->th);
     t->next = timers;
     timers = t;
     int id = t->id;
@@ -87,11 +88,8 @@ int timeKillEvent(int id)
     for (t = timers; t && t->id != id; t = t->next) {}
     if (!t) { pthread_mutex_unlock(&mx); return 97; }    /* TIMERR_NOCANDO */
     unlink_timer(t);
-    t->stop = 1;
-    int self = pthread_equal(pthread_self(), t->th);
-    if (self) { t->selffree = 1; pthread_detach(t->th); }  /* called from its own callback */
+    t->stop = 1;                             /* the thread ends and frees t by itself */
     pthread_cond_broadcast(&cv);
     pthread_mutex_unlock(&mx);
-    if (!self) { pthread_join(t->th, NULL); free(t); }
     return 0;
 }
