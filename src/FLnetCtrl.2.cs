@@ -68,7 +68,7 @@ namespace DALMEZA.FLnetCtrl
 
 		/// <summary>
 		/// 参加パラメータ、運転/停止状態、タイムアウト時間、コモンメモリ送信領域をライブラリへ渡し、
-		/// タグのデータをリセットしてからリンクに参加します。
+		/// リンクに参加します。タグのデータは自ノードの参加完了の通知でリセットします。
 		/// </summary>
 		/// <param name="nNodeNo">参加するノード番号(0=モニタモード)</param>
 		/// <returns>エラー番号</returns>
@@ -89,15 +89,8 @@ namespace DALMEZA.FLnetCtrl
 			{
 				return nErrorNumber;
 			}
-			foreach (Common1Tag oTag in Common1Tags)
-			{
-				oTag.ResetData();
-			}
-			foreach (Common2Tag oTag in Common2Tags)
-			{
-				oTag.ResetData();
-			}
 			m_nLinkNodeNo = nNodeNo;
+			m_bTagReset = false;
 			byte nTokenTime = TokenTime;
 			byte nMinFrameInterval = MinFrameInterval;
 			// 空文字はライブラリの既定のアドレスを使います

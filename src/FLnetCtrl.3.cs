@@ -18,6 +18,8 @@ namespace DALMEZA.FLnetCtrl
 		private int m_nTimerID;
 		/// <summary>リンク参加時のノード番号(モニタモードは0)</summary>
 		private byte m_nLinkNodeNo;
+		/// <summary>自ノードの参加完了でタグをリセット済みか(それまでタイマはタグを調べない)</summary>
+		private volatile bool m_bTagReset;
 		/// <summary>受信したメッセージ折返し応答</summary>
 		private ReqEchoMessage m_oReqEcho = new ReqEchoMessage();
 		/// <summary>送信したメッセージ折返しデータ</summary>
@@ -1162,12 +1164,25 @@ namespace DALMEZA.FLnetCtrl
 		#region ライブラリからの通知(Internal)
 		/// <summary>
 		/// ノードのリンク参加を通知します。理由0はLinkIn、1～3はLinkErrorです。
+		/// 自ノードの参加完了では、タグのデータを現在のコモンメモリからリセットします。
 		/// </summary>
 		internal void NotifyLinkIn(byte nNodeNo, int nReason)
 		{
 			switch (nReason)
 			{
 				case Const.Dll.LinkInReason.Normal:
+					if (nNodeNo == m_nLinkNodeNo)
+					{
+						foreach (Common1Tag oTag in Common1Tags)
+						{
+							oTag.ResetData();
+						}
+						foreach (Common2Tag oTag in Common2Tags)
+						{
+							oTag.ResetData();
+						}
+						m_bTagReset = true;
+					}
 					OnLinkIn(nNodeNo);
 					break;
 				case Const.Dll.LinkInReason.NodeNoOverlap:
@@ -1384,7 +1399,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			try
 			{
-				if (Global.m_FLnetDll.IsLinkIn())
+				if (m_bTagReset && Global.m_FLnetDll.IsLinkIn())
 				{
 					CheckCommon1Tags();
 					CheckCommon2Tags();

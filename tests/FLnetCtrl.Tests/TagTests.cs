@@ -28,6 +28,27 @@ namespace DALMEZA.FLnetCtrl.Tests
 		}
 
 		[Fact]
+		public void BitTagStartsFromTheLiveBitAtLinkIn()
+		{
+			using (TestNode oNode = new TestNode())
+			using (PeerNode oPeer = new PeerNode(2, "0,4,0,0"))
+			{
+				oPeer.Send("call WriteCommon1Bit 1 3 true");
+				oNode.Ctrl.Common1Tags.Add(new Common1Tag(true, "on", Tag1TriggerEnum.BitOn, 1, 3, 0));
+				oNode.LinkIn(1, "4,4,0,0");
+				TestNode.Pump(300);
+				Assert.Empty(oNode.Events<Common1TagEventArgs>("Common1Tag"));
+
+				oPeer.Send("call WriteCommon1Bit 1 3 false");
+				TestNode.Pump(300);
+				oPeer.Send("call WriteCommon1Bit 1 3 true");
+				Assert.True(oNode.WaitEvent<Common1TagEventArgs>("Common1Tag").NowValue);
+				TestNode.Pump(300);
+				Assert.Single(oNode.Events<Common1TagEventArgs>("Common1Tag"));
+			}
+		}
+
+		[Fact]
 		public void WordTagFiresWhenTheValueRisesAboveItsThreshold()
 		{
 			using (TestNode oNode = new TestNode())
