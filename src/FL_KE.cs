@@ -4543,12 +4543,14 @@ namespace DALMEZA.FLnetCtrl
                 oInfo[i].InDataAddress = (short)IO.Infos[i].InDataAddress.Address;
                 oInfo[i].InDataArea = IO.Infos[i].InDataAddress.Area;
                 oInfo[i].InDataSize = (short)IO.Infos[i].InDataSize;
+                oInfo[i].InputPoint = IO.Infos[i].InputPoint;
                 oInfo[i].InStateAddress = (short)IO.Infos[i].InStatusAddress.Address;
                 oInfo[i].InStateArea = IO.Infos[i].InStatusAddress.Area;
                 oInfo[i].NodeNo = IO.Infos[i].NodeNo;
                 oInfo[i].OutDataAddress = (short)IO.Infos[i].OutDataAddress.Address;
                 oInfo[i].OutDataArea = IO.Infos[i].OutDataAddress.Area;
                 oInfo[i].OutDataSize = (short)IO.Infos[i].OutDataSize;
+                oInfo[i].OutputPoint = IO.Infos[i].OutputPoint;
                 oInfo[i].OutStateAddress = (short)IO.Infos[i].OutStatusAddress.Address;
                 oInfo[i].OutStateArea = IO.Infos[i].OutStatusAddress.Area;
             }

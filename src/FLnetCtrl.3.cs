@@ -318,7 +318,18 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		internal void OnNetParamWriteRequested(byte nNodeNo, CommonArea oCommon, string sNodeName, bool bCommonFlg, bool bNodeNameFlg)
 		{
-			ReplyMessageResultEnum nResult = ReplyMessageResultEnum.Normal;
+			ReplyMessageResultEnum nResult = TakeNetParam(oCommon, sNodeName, bCommonFlg, bNodeNameFlg) ? ReplyMessageResultEnum.Normal : ReplyMessageResultEnum.Error;
+			RaiseEvent(NetParamWriteRequested, new NetParamWriteRequestedEventArgs(nNodeNo, oCommon, sNodeName, bCommonFlg, bNodeNameFlg));
+			Global.m_FLnetDll.RepWriteNetParam(nNodeNo, nResult, new FLnetObject());
+		}
+
+		/// <summary>
+		/// ネットワークパラメータの値をCommonSend/NodeName(NULの埋め草を除く)へ取り込みます(ライブラリは呼ばない)。
+		/// 領域が不正ならfalseを返します。
+		/// </summary>
+		private bool TakeNetParam(CommonArea oCommon, string sNodeName, bool bCommonFlg, bool bNodeNameFlg)
+		{
+			bool bResult = true;
 			if (bCommonFlg)
 			{
 				m_oCommonSend.m_bLinkDLL = false;
@@ -332,7 +343,7 @@ namespace DALMEZA.FLnetCtrl
 				}
 				catch (FLnetException)
 				{
-					nResult = ReplyMessageResultEnum.Error;
+					bResult = false;
 				}
 				m_oCommonSend.m_bLinkDLL = true;
 			}
@@ -340,8 +351,7 @@ namespace DALMEZA.FLnetCtrl
 			{
 				m_strNodeName = sNodeName.TrimEnd(Const.Val.NodeNamePad);
 			}
-			RaiseEvent(NetParamWriteRequested, new NetParamWriteRequestedEventArgs(nNodeNo, oCommon, sNodeName, bCommonFlg, bNodeNameFlg));
-			Global.m_FLnetDll.RepWriteNetParam(nNodeNo, nResult, new FLnetObject());
+			return bResult;
 		}
 
 		/// <summary>
@@ -356,6 +366,7 @@ namespace DALMEZA.FLnetCtrl
 
 		/// <summary>
 		/// 設定ツールからのネットワークパラメータライト要求です。ハンドラが無い場合はfalseを返します。
+		/// ハンドラが許可した値はCommonSend/NodeNameへ取り込みます(ライブラリは呼ばない)。
 		/// </summary>
 		internal bool OnNetParamWriteRequestedFromSettingTool(uint nSettingToolAddr, CommonArea oCommon, string sNodeName, bool bCommonFlg, bool bNodeNameFlg,
 			ref RequestedMessageResultEnum eResult, ref bool bJoin)
@@ -366,6 +377,10 @@ namespace DALMEZA.FLnetCtrl
 			}
 			NetParamWriteRequestedFromSettingToolEventArgs e = new NetParamWriteRequestedFromSettingToolEventArgs(nSettingToolAddr, oCommon, sNodeName, bCommonFlg, bNodeNameFlg);
 			InvokeEvent(NetParamWriteRequestedFromSettingTool, e);
+			if (e.Result == RequestedMessageResultEnum.Enable)
+			{
+				TakeNetParam(oCommon, sNodeName, bCommonFlg, bNodeNameFlg);
+			}
 			eResult = e.Result;
 			bJoin = e.Join;
 			return true;
@@ -373,6 +388,7 @@ namespace DALMEZA.FLnetCtrl
 
 		/// <summary>
 		/// 設定ツールからの運転/停止指令要求です。ハンドラが無い場合はfalseを返します。
+		/// ハンドラが許可した値はRunModeへ取り込みます(ライブラリは呼ばない)。
 		/// </summary>
 		internal bool OnRunStopRequestedFromSettingTool(uint nSettingToolAddr, bool bRunCommand, ref RequestedMessageResultEnum eResult)
 		{
@@ -382,6 +398,10 @@ namespace DALMEZA.FLnetCtrl
 			}
 			RunStopRequestedFromSettingToolEventArgs e = new RunStopRequestedFromSettingToolEventArgs(nSettingToolAddr, bRunCommand);
 			InvokeEvent(RunStopRequestedFromSettingTool, e);
+			if (e.Result == RequestedMessageResultEnum.Enable)
+			{
+				m_bRunMode = bRunCommand;
+			}
 			eResult = e.Result;
 			return true;
 		}
@@ -403,6 +423,7 @@ namespace DALMEZA.FLnetCtrl
 
 		/// <summary>
 		/// 設定ツールからのコンフィギュレーション用パラメータ設定要求です。ハンドラが無い場合はfalseを返します。
+		/// ハンドラが許可した値はCommonSend/NodeName/TokenTime/MinFrameIntervalへ取り込みます(ライブラリは呼ばない)。
 		/// </summary>
 		internal bool OnSetConfigParamRequestedFromSettingTool(uint nSettingToolAddr, CommonArea oCommon, int nTokenWatchTime, int nMinFrameInterval, string sNodeName,
 			bool bCommonFlg, bool bNodeNameFlg, bool bTokenFlg, bool bMinFrameFlg, ref RequestedMessageResultEnum eResult, ref bool bJoin)
@@ -414,6 +435,18 @@ namespace DALMEZA.FLnetCtrl
 			SetConfigParamRequestedFromSettingToolEventArgs e = new SetConfigParamRequestedFromSettingToolEventArgs(nSettingToolAddr, oCommon, nTokenWatchTime, nMinFrameInterval,
 				sNodeName, bCommonFlg, bNodeNameFlg, bTokenFlg, bMinFrameFlg);
 			InvokeEvent(SetConfigParamRequestedFromSettingTool, e);
+			if (e.Result == RequestedMessageResultEnum.Enable)
+			{
+				TakeNetParam(oCommon, sNodeName, bCommonFlg, bNodeNameFlg);
+				if (bTokenFlg)
+				{
+					m_nTokenTime = (byte)nTokenWatchTime;
+				}
+				if (bMinFrameFlg)
+				{
+					m_nMinFrameInterval = (byte)nMinFrameInterval;
+				}
+			}
 			eResult = e.Result;
 			bJoin = e.Join;
 			return true;

@@ -245,7 +245,7 @@ static int64_t g_log_us;
 static struct { int used, dst, tcode; int64_t deadline; } pend[NPEND];
 static struct { int valid, a1addr, a1size, a2addr, a2size, mask; uint8_t name[10]; } npreq[256];
 static struct { int on; uint32_t id; int64_t start_us, first_tx, last_tx, last_rx; int rx, tx, maxhold, minhold; } tm;
-static struct { int on; uint32_t id; int64_t start_us; HFA_IP log[10]; } dl;
+static struct { int on; uint32_t id; int64_t start_us, stop_us; HFA_IP log[10]; } dl;
 static HFA_SLAVES_INFO g_io;
 static uint8_t txb[HDR + 2 * MAXDATA], rxb[65536];
 
@@ -507,13 +507,13 @@ static void dl_start(int sender)
 }
 static void dl_fill(HFA_LOG_IP_V3 *o)
 {
-    o->Time = dl.start_us ? (uint32_t)((now_us() - dl.start_us) / 1000000) : 0;
+    o->Time = dl.start_us ? (uint32_t)(((dl.on ? now_us() : dl.stop_us) - dl.start_us) / 1000000) : 0;
     memcpy(o->Log, dl.log, sizeof o->Log);
 }
 static void dl_stop(int sender)
 {
     if (!dl.on) return;
-    dl.on = 0;
+    dl.on = 0; dl.stop_us = now_us();
     post(CB_DLSTAT, 0, sender, 0, 0);
 }
 

@@ -65,6 +65,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 					oNode.Ctrl.RunStopRequestedFromSettingTool += oHandler;
 					Assert.Equal(0, Answer(oTool, Frame(6, 0))[0]);
 					Assert.False(oRequest.RunCommand);
+					Assert.False(oNode.Ctrl.RunMode);
 					Assert.Equal((uint)BitConverter.ToInt32(IPAddress.Loopback.GetAddressBytes(), 0), oRequest.SettingToolAddr);
 					Assert.Equal(1, Answer(oTool, Frame(6, 1))[0]);
 					Assert.True(oRequest.RunCommand);
@@ -109,6 +110,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 						int[] naAnswer = Answer(oTool, Frame(1, 16, 3));
 						Assert.Equal(new[] { 0, 0, 0, 3 }, naAnswer.Take(4));
 						Assert.Equal(new[] { 0x11, 0x22, 0x33 }, naAnswer.Skip(4));
+						GC.Collect();
 
 						byte[] byName = new byte[10];
 						Encoding.ASCII.GetBytes("TOOLNAME").CopyTo(byName, 0);
@@ -124,6 +126,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 						Assert.Equal("0,0,4,8", oRequest.Common.ToString());
 						Assert.Equal("TOOLNAME", oRequest.NodeName.TrimEnd('\0'));
 						Assert.True(oRequest.CommonFlg && oRequest.NodeNameFlg);
+						Assert.Equal("0,0,4,8 TOOLNAME", oNode.Ctrl.CommonSend + " " + oNode.Ctrl.NodeName);
 					}
 				}
 				finally
