@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Net.Sockets;
 using System.Text;
 using Xunit;
@@ -19,6 +20,15 @@ namespace DALMEZA.FLnetCtrl.Tests
 				NodeState oState;
 				Assert.Equal(MethodReturnEnum.MyNodeLinkOut, oNode.Ctrl.GetNodeState(1, out oState));
 			}
+		}
+
+		[Fact]
+		public void AProgramWithALinkedInControlEndsWhenItsFormCloses()
+		{
+			PeerNode oPeer = new PeerNode(2, "0,0,0,4");
+			Stopwatch oWatch = Stopwatch.StartNew();
+			oPeer.Dispose();	// closes the peer's form, and kills the peer if it has not ended after 5 s
+			Assert.InRange(oWatch.ElapsedMilliseconds, 0, 4000);
 		}
 
 		[Fact]
