@@ -14,7 +14,7 @@
 #include <time.h>
 
 typedef void (*timer_cb)(int id, int msg, int user, int dw1, int dw2);
-typedef struct tmr { struct tmr *next; int id, delay, user, periodic, stop; timer_cb cb; pthread_t th; } tmr;
+typedef struct tmr { struct tmr *next; int id, delay, user, periodic, stop; timer_cb cb; } tmr;
 
 static pthread_mutex_t mx = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t cv;
@@ -69,10 +69,11 @@ int timeSetEvent(int uDelay, int uResolution, timer_cb cb, int dwUser, int uFlag
     tmr *t = calloc(1, sizeof *t);
     if (!t) return 0;
     t->delay = uDelay; t->user = dwUser; t->periodic = uFlags & 1; t->cb = cb;
-    pthread_mutex_lock(&mx);                 /* held until t->th is set: the thread starts with lock */
+    pthread_t th;
+    pthread_mutex_lock(&mx);                 /* held until t is listed: the thread starts with lock */
     t->id = next_id++;
-    if (pthread_create(&t->th, NULL, run, t)) { pthread_mutex_unlock(&mx); free(t); return 0; }
-    pthread_detach(t->th);
+    if (pthread_create(&th, NULL, run, t)) { pthread_mutex_unlock(&mx); free(t); return 0; }
+    pthread_detach(th);
     t->next = timers;
     timers = t;
     int id = t->id;
