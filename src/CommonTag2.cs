@@ -156,11 +156,14 @@ namespace DALMEZA.FLnetCtrl
 		#endregion
 		#region リセットメソッド(Internal)
 		/// <summary>
-		/// Unlike Common1Tag, no word is read here, so m_nBeforeWord and m_nCompareWord keep their
-		/// old values across a reset.
+		/// Like Common1Tag, m_nBeforeWord and m_nCompareWord start from the live word (0 when it
+		/// cannot be read).
 		/// </summary>
 		internal override void ResetData()
         {
+			FLnetObject oWord;
+			m_nBeforeWord = Library.IsMethodReturnNormal(Global.m_oControl.ReadCommon2(Address, 1, out oWord)) ? ((ushort[])oWord)[0] : (ushort)0;
+			m_nCompareWord = m_nBeforeWord;
 			base.ResetData();
         }
 		#endregion

@@ -28,16 +28,19 @@ namespace DALMEZA.FLnetCtrl.Tests
 		}
 
 		[Fact]
-		public void BitTagStartsFromTheLiveBitAtLinkIn()
+		public void TagsStartFromTheLiveCommonMemoryAtLinkIn()
 		{
 			using (TestNode oNode = new TestNode())
-			using (PeerNode oPeer = new PeerNode(2, "0,4,0,0"))
+			using (PeerNode oPeer = new PeerNode(2, "0,4,0,4"))
 			{
 				oPeer.Send("call WriteCommon1Bit 1 3 true");
+				oPeer.Send("call WriteCommon2 1 words:7");
 				oNode.Ctrl.Common1Tags.Add(new Common1Tag(true, "on", Tag1TriggerEnum.BitOn, 1, 3, 0));
-				oNode.LinkIn(1, "4,4,0,0");
+				oNode.Ctrl.Common2Tags.Add(new Common2Tag(true, "word", Tag2TriggerEnum.WordChange, 1, 0, 0));
+				oNode.LinkIn(1, "4,4,4,4");
 				TestNode.Pump(300);
 				Assert.Empty(oNode.Events<Common1TagEventArgs>("Common1Tag"));
+				Assert.Empty(oNode.Events<Common2TagEventArgs>("Common2Tag"));
 
 				oPeer.Send("call WriteCommon1Bit 1 3 false");
 				TestNode.Pump(300);
