@@ -4251,9 +4251,9 @@ namespace DALMEZA.FLnetCtrl
             if (Result == 0)
             {
                 byte[] byteData = (byte[])oData;
-                // On success the read data replaces the Data array. On error the array that
-                // arrived with the struct is reused.
-                Data.Data = (byte[])byteData.Clone();
+                // The read data is copied into the 1024-element Data array that arrived with the
+                // struct, so the fixed-size field keeps its length when it is marshalled back.
+                byteData.CopyTo(Data.Data, 0);
                 Data.Result = Result;					//正常
                 Data.ErrBytes = 0;
             }
@@ -4345,7 +4345,7 @@ namespace DALMEZA.FLnetCtrl
             if (Result == 0)
             {
                 byte[] byteData = (byte[])oData;
-                Data.Data = (byte[])byteData.Clone();
+                byteData.CopyTo(Data.Data, 0);
                 Data.Result = Result;					//正常
                 Data.ErrBytes = 0;
             }

@@ -77,6 +77,17 @@ namespace DALMEZA.FLnetCtrl.Tests
 					};
 					Assert.Equal(new[] { 0, 1 }, Answer(oTool, Frame(9)).Take(2));
 
+					// one slave in the stand-in's HFA_SLAVES_INFO layout: InputPoint 20, OutputPoint 24
+					IOInfo[] oaIO = null;
+					oNode.Ctrl.SetIORequestedFromSettingTool += (s, e) => oaIO = e.IO;
+					byte[] byIO = new byte[6476];
+					byIO[0] = 1;
+					byIO[2] = 3;
+					byIO[10] = 20;
+					byIO[18] = 24;
+					Answer(oTool, Frame(7).Concat(byIO).ToArray());
+					Assert.Equal(new uint[] { 3, 20, 24 }, new uint[] { oaIO[0].NodeNo, oaIO[0].InputPoint, oaIO[0].OutputPoint });
+
 					// the measurement started by the setting tool, not by this node
 					Assert.Equal(0, Answer(oTool, Frame(10, 1))[0]);
 					Assert.False(oNode.WaitEvent<MeasureChangedEventArgs>("MeasureTokenTimeChanged").Sender);
