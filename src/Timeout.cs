@@ -141,8 +141,8 @@ namespace DALMEZA.FLnetCtrl
 						new FLnetException(40, nErrorNumber);	
 					}
 				}
-				// The stored value is updated even after the checks above, because the created
-				// exceptions are not thrown.
+				// FLnetException throws from its constructor, so the value is stored only when the
+				// checks above pass.
 				m_nLinkIn = value; 
 			}
 		}

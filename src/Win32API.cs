@@ -19,7 +19,7 @@ namespace DALMEZA.FLnetCtrl
 			/// <param name="outDest">コピー先ポインタ</param>
 			/// <param name="inSrc">コピー元ポインタ</param>
 			/// <param name="inNumOfBytes">コピーのバイト数</param>
-            [DllImport("Kernel32.Dll", EntryPoint = "CopyMemory")]
+            [DllImport("Kernel32.Dll", EntryPoint = "RtlMoveMemory")]
             public unsafe static extern void CopyMemory([Out] void* outDest, [In] void* inSrc, [In] UInt32 inNumOfBytes);
         }
 
