@@ -259,7 +259,7 @@ namespace DALMEZA.FLnetCtrl
         //GetHashCode (Publicメソッド)
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Enabled.GetHashCode() ^ Address.GetHashCode() ^ DelayTime.GetHashCode();
         }
 
         //Equals (Publicメソッド)

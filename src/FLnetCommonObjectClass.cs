@@ -142,7 +142,7 @@ namespace DALMEZA.FLnetCtrl
         /// ハッシュコードを取得します（オーバーライドメソッド）
         /// </summary>
         /// <returns>get hash code</returns>
-        public override int GetHashCode() { return base.GetHashCode(); }
+        public override int GetHashCode() { return SettingToolAddr.GetHashCode() ^ Result.GetHashCode(); }
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ namespace DALMEZA.FLnetCtrl
         /// ハッシュコードを取得します（オーバーライドメソッド）
         /// </summary>
         /// <returns>get hash code</returns>
-        public override int GetHashCode() { return base.GetHashCode(); }
+        public override int GetHashCode() { return SettingToolAddr.GetHashCode() ^ Result.GetHashCode(); }
     }
 
     /// <summary>
@@ -365,7 +365,15 @@ namespace DALMEZA.FLnetCtrl
         /// ハッシュコードを取得します（オーバーライドメソッド）
         /// </summary>
         /// <returns>get hash code</returns>
-        public override int GetHashCode() { return base.GetHashCode(); }
+        public override int GetHashCode()
+        {
+            int nHash = 0;
+            foreach (byte b in this.GetByteArray())
+            {
+                nHash = nHash * 31 + b;
+            }
+            return nHash;
+        }
 
         /// <summary>
         /// 異なる2つのインスタンスが等しいかどうかを判断します（オーバーライドメソッド）

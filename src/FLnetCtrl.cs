@@ -138,7 +138,7 @@ public class FLnetException : ArgumentException
 	/// <returns>現在のインスタンスのハッシュ コードを返します。</returns>
 	public override int GetHashCode()
 	{
-		return base.GetHashCode();
+		return this.m_nParamNo.GetHashCode() ^ this.m_nErrorNumber.GetHashCode();
 	}
 	/// <summary>
 	/// 指定されたObjectが、現在のObjectと等しいかどうかを判断します。
