@@ -237,7 +237,7 @@ namespace DALMEZA.FLnetCtrl
             internal set
             {
                 if (value < 0)
-                    new FLnetException(101, ErrorNumberEnum.Value);
+                    new FLnetException(Const.Exception.ParamNo.FLObject.Bytes, ErrorNumberEnum.Value);
                 // Setting the length discards the previous value of whatever type and replaces it
                 // with a zero-filled byte array. The wrapper then holds raw bytes, for example 4
                 // gives {0,0,0,0}.
@@ -259,7 +259,7 @@ namespace DALMEZA.FLnetCtrl
             set
             {
                 if (value == null)
-                    new FLnetException(102, ErrorNumberEnum.Null);
+                    new FLnetException(Const.Exception.ParamNo.FLObject.Encoding, ErrorNumberEnum.Null);
                 this.m_oEncoding = value;
             }
         }
@@ -302,10 +302,10 @@ namespace DALMEZA.FLnetCtrl
         public static explicit operator byte(FLnetObject obj)
         {
             if (obj == null)
-                new FLnetException(100, ErrorNumberEnum.Cast);
+                new FLnetException(Const.Exception.ParamNo.FLnetObject, ErrorNumberEnum.Cast);
             byte[] bytes = obj.GetByteArray();
             if (bytes.Length / Marshal.SizeOf(typeof(byte)) <= 0)
-                new FLnetException(100, ErrorNumberEnum.Cast);
+                new FLnetException(Const.Exception.ParamNo.FLnetObject, ErrorNumberEnum.Cast);
             // Only the first byte of the image is returned and any further bytes are ignored.
             return bytes[0];
         }
@@ -320,10 +320,10 @@ namespace DALMEZA.FLnetCtrl
         public static explicit operator sbyte(FLnetObject obj)
         {
             if (obj == null)
-                new FLnetException(100, ErrorNumberEnum.Cast);
+                new FLnetException(Const.Exception.ParamNo.FLnetObject, ErrorNumberEnum.Cast);
             byte[] bytes = obj.GetByteArray();
             if (bytes.Length / Marshal.SizeOf(typeof(byte)) <= 0)
-                new FLnetException(100, ErrorNumberEnum.Cast);
+                new FLnetException(Const.Exception.ParamNo.FLnetObject, ErrorNumberEnum.Cast);
             // The cast reinterprets the byte's bits as signed, so 0xFF becomes -1 and 0x80 becomes
             // -128.
             return (sbyte)bytes[0];
@@ -332,7 +332,7 @@ namespace DALMEZA.FLnetCtrl
         public static explicit operator char(FLnetObject obj)
         {
             if (obj == null)
-                new FLnetException(100, ErrorNumberEnum.Cast);
+                new FLnetException(Const.Exception.ParamNo.FLnetObject, ErrorNumberEnum.Cast);
             byte[] bytes = obj.GetByteArray();
             // GetChars decodes the whole byte image with this instance's Encoding and keeps only
             // the first character. A multi-byte character in the code page still yields a single

@@ -165,81 +165,81 @@ public class FLnetException : ArgumentException
 		// 34–39 therefore map to no name.
 		switch ( this.m_nParamNo )
 		{
-		  case 0:
+		  case Const.Exception.ParamNo.Property.LinkState:
 			return "LinkStateプロパティ";
-		  case 1:
+		  case Const.Exception.ParamNo.Property.NodeNo:
 			return "NodeNoプロパティ";
-		  case 2:
+		  case Const.Exception.ParamNo.Property.TokenTime:
 			return "TokenTimeプロパティ";
-		  case 3:
+		  case Const.Exception.ParamNo.Property.MinFrameInterval:
 			return "MinFrameIntervalプロパティ";
-		  case 4:
+		  case Const.Exception.ParamNo.Property.LocalIP:
 			return "LocalIPプロパティ";
-		  case 5:
+		  case Const.Exception.ParamNo.Property.NodeName:
 			return "NodeNameプロパティ";
-		  case 6:
+		  case Const.Exception.ParamNo.Property.CommonSend:
 			return "CommonSendプロパティ";
-		  case 7:
+		  case Const.Exception.ParamNo.Property.CommonChange:
 			return "CommonChangeプロパティ";
-		  case 8:
+		  case Const.Exception.ParamNo.Property.Timeout:
 			return "Timeoutプロパティ";
-		  case 9:
+		  case Const.Exception.ParamNo.Property.Common1Tags:
 			return "Common1Tagsプロパティ";
-		  case 10:
+		  case Const.Exception.ParamNo.Property.Common2Tags:
 			return "Common2Tagsプロパティ";
-		  case 11:
+		  case Const.Exception.ParamNo.Property.AlwaysLink:
 			return "AlwaysLinkプロパティ";
-		  case 12:
+		  case Const.Exception.ParamNo.Property.LockBlock:
 			return "LockBlockプロパティ";
-		  case 13:
+		  case Const.Exception.ParamNo.Property.RunMode:
 			return "RunModeプロパティ";
-		  case 14:
+		  case Const.Exception.ParamNo.Property.VendorMessageSupport:
 			return "VendorMessageSupportプロパティ";
 
-		  case 30:
+		  case Const.Exception.ParamNo.CommonArea.Address1:
 			return "Common.Address1プロパティ";
-		  case 31:
+		  case Const.Exception.ParamNo.CommonArea.Size1:
 			return "Common.Size1プロパティ";
-		  case 32:
+		  case Const.Exception.ParamNo.CommonArea.Address2:
 			return "Common.Address2プロパティ";
-		  case 33:
+		  case Const.Exception.ParamNo.CommonArea.Size2:
 			return "Common.Size2プロパティ";
 
-		  case 40:
+		  case Const.Exception.ParamNo.TimeoutClass.LinkIn:
 			return "Timeout.LinkInプロパティ";
-		  case 41:
+		  case Const.Exception.ParamNo.TimeoutClass.MessageSend:
 			return "Timeout.MessageSendプロパティ";
-		  case 42:
+		  case Const.Exception.ParamNo.TimeoutClass.MessageReply:
 			return "Timeout.MessageReplyプロパティ";
 
-		  case 50:
+		  case Const.Exception.ParamNo.LockBlock.ByteBlock:
 			return "LockBlock.ByteBlockプロパティ";
-		  case 51:
+		  case Const.Exception.ParamNo.LockBlock.WordBlock:
 			return "LockBlock.WordBlockプロパティ";
 
-		  case 60:
+		  case Const.Exception.ParamNo.CommonTag.Enabled:
 			return "CommonTag.Enabledプロパティ";
-		  case 61:
+		  case Const.Exception.ParamNo.CommonTag.TagName:
 			return "CommonTag.TagNameプロパティ";
-		  case 62:
+		  case Const.Exception.ParamNo.CommonTag.Trigger:
 			return "CommonTag.Triggerプロパティ";
-		  case 63:
+		  case Const.Exception.ParamNo.CommonTag.Address1:
 		  // 63 and 64 share one property name. GetInvalidValueMessage tells them apart by range:
 		  // 63 for area 1 (0–511) and 64 for area 2 (0–8191).
-		  case 64:
+		  case Const.Exception.ParamNo.CommonTag.Address2:
 			return "CommonTag.Addressプロパティ";
-		  case 65:
+		  case Const.Exception.ParamNo.CommonTag.Bit:
 			return "CommonTag.Bitプロパティ";
-		  case 66:
+		  case Const.Exception.ParamNo.CommonTag.Threshold:
 			return "CommonTag.Thresholdプロパティ";
-		  case 67:
+		  case Const.Exception.ParamNo.CommonTag.DelayTime:
 			return "CommonTag.DelayTimeプロパティ";
 
-		  case 100:
+		  case Const.Exception.ParamNo.FLnetObject:
 			return "FLnetObjectクラス";
-		  case 101:
+		  case Const.Exception.ParamNo.FLObject.Bytes:
 			return "FLnetObject.Bytesプロパティ";
-		  case 102:
+		  case Const.Exception.ParamNo.FLObject.Encoding:
 			return "FLnetObject.Encodingプロパティ";
 		}
 
@@ -255,74 +255,74 @@ public class FLnetException : ArgumentException
 		{
 		  // LinkState rejects only one specific state here, LinkInWait; the text gives no numeric
 		  // range.
-		  case 0:
+		  case Const.Exception.ParamNo.Property.LinkState:
 			return "設定許容範囲外です。LinkInWaitの設定はできません。";
-		  case 1:
+		  case Const.Exception.ParamNo.Property.NodeNo:
 			return "設定許容範囲は、0～254です。";
-		  case 2:
+		  case Const.Exception.ParamNo.Property.TokenTime:
 			return "設定許容範囲は、1～255です。";
-		  case 3:
+		  case Const.Exception.ParamNo.Property.MinFrameInterval:
 			return "設定許容範囲は、0～50です。";
 		  // CommonSend and CommonChange share one text that covers both areas: area 1 allows 0–511
 		  // and area 2 allows 0–8191.
-		  case 6:
+		  case Const.Exception.ParamNo.Property.CommonSend:
 			return "領域1の設定許容範囲は、0～511です。領域2の設定許容範囲は、0～8191です。";
-		  case 7:
+		  case Const.Exception.ParamNo.Property.CommonChange:
 			return "領域1の設定許容範囲は、0～511です。領域2の設定許容範囲は、0～8191です。";
-		  case 9:
+		  case Const.Exception.ParamNo.Property.Common1Tags:
 			return "";
-		  case 10:
+		  case Const.Exception.ParamNo.Property.Common2Tags:
 			return "";
-		  // Case order does not matter in a switch; 8 is placed after 9 and 10 but is matched the
-		  // same way.
-		  case 8:
+		  // Case order does not matter in a switch; Timeout is placed after Common1Tags and
+		  // Common2Tags but is matched the same way.
+		  case Const.Exception.ParamNo.Property.Timeout:
 			return "設定許容範囲は、0～600,000です。";
 
 		  // Address1 and Size1 are limited together: with Address1 = 500, Size1 may be at most 12
 		  // so that the sum stays within 512.
-		  case 30:
+		  case Const.Exception.ParamNo.CommonArea.Address1:
 			return "設定許容範囲は、0～511です。Size1との合計が0～512の範囲を超えてはいけません。";
-		  case 31:
+		  case Const.Exception.ParamNo.CommonArea.Size1:
 			return "設定許容範囲は、0～512です。Address1との合計が0～512の範囲を超えてはいけません。";
 		  // The same rule applies to area 2 with a limit of 8192: with Address2 = 8000, Size2 may
 		  // be at most 192.
-		  case 32:
+		  case Const.Exception.ParamNo.CommonArea.Address2:
 			return "設定許容範囲は、0～8191です。Size2との合計が0～8192の範囲を超えてはいけません。";
-		  case 33:
+		  case Const.Exception.ParamNo.CommonArea.Size2:
 			return "設定許容範囲は、0～8192です。Address2との合計が0～8192の範囲を超えてはいけません。";
 
 		  // The three Timeout sub-properties share the 0–600,000 range of the Timeout property
-		  // itself (case 8).
-		  case 40:
+		  // itself (Property.Timeout).
+		  case Const.Exception.ParamNo.TimeoutClass.LinkIn:
 			return "設定許容範囲は、0～600,000です。";
-		  case 41:
+		  case Const.Exception.ParamNo.TimeoutClass.MessageSend:
 			return "設定許容範囲は、0～600,000です。";
-		  case 42:
+		  case Const.Exception.ParamNo.TimeoutClass.MessageReply:
 			return "設定許容範囲は、0～600,000です。";
 
-		  case 60:
+		  case Const.Exception.ParamNo.CommonTag.Enabled:
 			return "";
-		  case 61:
+		  case Const.Exception.ParamNo.CommonTag.TagName:
 			return "";
 		  // Trigger is checked against the TagTriggerEnum members, not against a numeric range.
-		  case 62:
+		  case Const.Exception.ParamNo.CommonTag.Trigger:
 			return "設定許容範囲外です。TagTriggerEnum列挙型の値を設定してください。";
-		  case 63:
+		  case Const.Exception.ParamNo.CommonTag.Address1:
 			return "設定許容範囲は、0～511です。";
-		  case 64:
+		  case Const.Exception.ParamNo.CommonTag.Address2:
 			return "設定許容範囲は、0～8191です。";
 		  // 0–15 corresponds to the bit positions of a 16-bit word.
-		  case 65:
+		  case Const.Exception.ParamNo.CommonTag.Bit:
 			return "設定許容範囲は、0～15です。";
-		  case 66:
+		  case Const.Exception.ParamNo.CommonTag.Threshold:
 			return "";
-		  case 67:
+		  case Const.Exception.ParamNo.CommonTag.DelayTime:
 			return "設定許容範囲は、0～1,000です。";
 
 		  // FLnetObject.Bytes is rejected only for a negative count; no upper limit is stated.
-		  case 101:
+		  case Const.Exception.ParamNo.FLObject.Bytes:
 			return "指定したバイト数が負の値です。";
-		  case 102:
+		  case Const.Exception.ParamNo.FLObject.Encoding:
 			return "";
 
 		}

@@ -129,7 +129,7 @@ namespace DALMEZA.FLnetCtrl
 			{
 				if (!Library.IsValid.Timeout(value))
 				{
-					new FLnetException(40, ErrorNumberEnum.Value);	
+					new FLnetException(Const.Exception.ParamNo.TimeoutClass.LinkIn, ErrorNumberEnum.Value);	
 				}
 				if (m_bLinkDLL == true)
 				{
@@ -138,7 +138,7 @@ namespace DALMEZA.FLnetCtrl
 					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout((int)value, -1, -1);
 					if (!Library.IsNormal(nErrorNumber))
 					{
-						new FLnetException(40, nErrorNumber);	
+						new FLnetException(Const.Exception.ParamNo.TimeoutClass.LinkIn, nErrorNumber);	
 					}
 				}
 				// FLnetException throws from its constructor, so the value is stored only when the
@@ -168,14 +168,14 @@ namespace DALMEZA.FLnetCtrl
 			{
 				if (!Library.IsValid.Timeout(value))
 				{
-					new FLnetException(41, ErrorNumberEnum.Value);	
+					new FLnetException(Const.Exception.ParamNo.TimeoutClass.MessageSend, ErrorNumberEnum.Value);	
 				}
 				if (m_bLinkDLL == true)
 				{
 					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout(-1, (int)value, -1);
 					if (!Library.IsNormal(nErrorNumber))
 					{
-						new FLnetException(41, nErrorNumber);	
+						new FLnetException(Const.Exception.ParamNo.TimeoutClass.MessageSend, nErrorNumber);	
 					}
 				}
 				m_nMessageSend = value; 
@@ -200,14 +200,14 @@ namespace DALMEZA.FLnetCtrl
 			{
 				if (!Library.IsValid.Timeout(value))
 				{
-					new FLnetException(42, ErrorNumberEnum.Value);	
+					new FLnetException(Const.Exception.ParamNo.TimeoutClass.MessageReply, ErrorNumberEnum.Value);	
 				}
 				if (m_bLinkDLL == true)
 				{
 					ErrorNumberEnum nErrorNumber = Global.m_FLnetDll.SetTimeout(-1, -1, (int)value);
 					if (!Library.IsNormal(nErrorNumber))
 					{
-						new FLnetException(42, nErrorNumber);	
+						new FLnetException(Const.Exception.ParamNo.TimeoutClass.MessageReply, nErrorNumber);	
 					}
 				}
 				m_nMessageReply = value; 
