@@ -977,11 +977,11 @@ namespace DALMEZA.FLnetCtrl
 					// Any code other than 1, 2 or 3 falls through to LinkOut.
 					switch (nResult)
 					{
-						case 1:		//HFA_LINK_IN_STATE: LinkIn state
+						case Const.Dll.MyNodeState.LinkIn:		//HFA_LINK_IN_STATE: LinkIn state
 							return LinkStateEnum.LinkIn;
-						case 2:		//HFA_LINK_MONITOR_STATE: LinkMonitor state
+						case Const.Dll.MyNodeState.Monitor:		//HFA_LINK_MONITOR_STATE: LinkMonitor state
 							return LinkStateEnum.LinkMonitor;
-						case 3:		//HFA_LINK_IN_WAIT_STATE: LinkInWait state
+						case Const.Dll.MyNodeState.LinkInWait:		//HFA_LINK_IN_WAIT_STATE: LinkInWait state
 							return LinkStateEnum.LinkInWait;
 					}
 				}
@@ -1033,7 +1033,7 @@ namespace DALMEZA.FLnetCtrl
 					// returns whatever the library leaves in it.
 					FLnetObject oLocalIP = (FLnetObject)sLocalIP;
 					oLocalIP.Encoding = System.Text.Encoding.Default;
-					byte[] byLocalIP = oLocalIP.MidByte(0, 32);
+					byte[] byLocalIP = oLocalIP.MidByte(0, Const.Val.IPAddressSize);
 					fixed (byte* p = byLocalIP)
 					{
 						// The three values go by reference and are written back to the caller's
@@ -1045,7 +1045,7 @@ namespace DALMEZA.FLnetCtrl
 						nMinFrameInterval = (byte)nTmp3;
 						// Must be read inside the fixed block, because p stops pointing at pinned
 						// memory once the block ends.
-						FLnetObject oLocalIPResult = new FLnetObject(32, p);
+						FLnetObject oLocalIPResult = new FLnetObject(Const.Val.IPAddressSize, p);
 						oLocalIPResult.Encoding = System.Text.Encoding.Default;
 						sLocalIP = (string)oLocalIPResult;
 					}
@@ -1053,18 +1053,18 @@ namespace DALMEZA.FLnetCtrl
 					// becomes Unknown.
 					switch (nResult)
 					{
-						case 0:
+						case Const.Dll.Return.Normal:
 							return ErrorNumberEnum.Normal;
-						case 4:
-						case 7:
+						case Const.Dll.Return.AlreadyLinkIn:
+						case Const.Dll.Return.AlreadyLinkWait:
 							return ErrorNumberEnum.LinkIn;
-						case 11:
+						case Const.Dll.Return.InvalidIoSetting:
 							return ErrorNumberEnum.IoSetting;
-						case -1:
+						case Const.Dll.Return.InvalidParameter:
 							return ErrorNumberEnum.LocalIP;
-						case -10:
+						case Const.Dll.Return.Security:
 							return ErrorNumberEnum.Security;
-						case -100:
+						case Const.Dll.Return.System:
 							return ErrorNumberEnum.System;
 						default:
 							return ErrorNumberEnum.Unknown;
@@ -1091,12 +1091,12 @@ namespace DALMEZA.FLnetCtrl
 				nResult = HFA_LinkOut(m_nDllLinkID);
 				switch (nResult)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						return ErrorNumberEnum.Normal;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_LinkOut)
 						return ErrorNumberEnum.Unknown;
-					case 2:
+					case Const.Dll.Return.NotLinkIn:
 						//LinkOut
 						return ErrorNumberEnum.LinkOut;
 					default:
@@ -1132,14 +1132,14 @@ namespace DALMEZA.FLnetCtrl
 				nResult = HFA_SetCommon(nAddress1 * 2, nSize1 * 2, nAddress2, nSize2);
 				switch (nResult)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						return ErrorNumberEnum.Normal;
-					case 4:
+					case Const.Dll.Return.AlreadyLinkIn:
 						//Link IN
 						return ErrorNumberEnum.LinkIn;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						return ErrorNumberEnum.Value;
-					case -10:
+					case Const.Dll.Return.Security:
 						return ErrorNumberEnum.Security;
 					default:
 						//エラーコード以外の処理
@@ -1175,7 +1175,7 @@ namespace DALMEZA.FLnetCtrl
 			try
 			{
 				int com1Addr, com1Size, com2Addr, com2Size;
-				if (HFA_OcxGetCommonInfo(nNodeNo, out com1Addr, out com1Size, out com2Addr, out com2Size) != (int)MethodReturnEnum.Normal)
+				if (HFA_OcxGetCommonInfo(nNodeNo, out com1Addr, out com1Size, out com2Addr, out com2Size) != Const.Dll.Return.Normal)
 				{
 					return false;
 				}
@@ -1220,7 +1220,7 @@ namespace DALMEZA.FLnetCtrl
 				switch (rtc)
 				{
           //HFA_NORMAL
-					case (int)MethodReturnEnum.Normal:
+					case Const.Dll.Return.Normal:
 					// Codes 2, 5 and 8 all count as a successful read. Normal therefore does not
 					// guarantee that every word was freshly updated (see the note on 5).
 					case 2:
@@ -1267,7 +1267,7 @@ namespace DALMEZA.FLnetCtrl
 				rtc = HFA_WriteCommon1(nAddress * 2, nWords * 2, (byte[])oData, 1);
 				switch (rtc)
 				{
-					case (int)MethodReturnEnum.Normal:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						return MethodReturnEnum.Normal;
 					case (int)MethodReturnEnum.InvalidParameter:
@@ -1307,7 +1307,7 @@ namespace DALMEZA.FLnetCtrl
 				}
 				switch (rtc)
 				{
-					case (int)MethodReturnEnum.Normal:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 					case 2:
 						//HFA_CHANGE_INCOMPLETE
@@ -1354,7 +1354,7 @@ namespace DALMEZA.FLnetCtrl
 				rtc = HFA_WriteCommon2(nAddress, nWords, (ushort[])oData, 1);
 				switch (rtc)
 				{
-					case (int)MethodReturnEnum.Normal:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						return MethodReturnEnum.Normal;
 					case (int)MethodReturnEnum.InvalidParameter:
@@ -1431,10 +1431,10 @@ namespace DALMEZA.FLnetCtrl
 				nResult = HFA_SetTimeout(nLinkIn, nSend, nRecv);
 				switch (nResult)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						return ErrorNumberEnum.Normal;
-					case 4:
+					case Const.Dll.Return.AlreadyLinkIn:
 						//Invalid Status(HFA_SetTimeout):LinkIN
 						return ErrorNumberEnum.LinkIn;
 					default:
@@ -1459,9 +1459,9 @@ namespace DALMEZA.FLnetCtrl
 		public int GetNodeState( byte nNodeNo, out NodeState oState )
 		{
 			NODE pNode = default(NODE);
-			pNode.VendorName = new char[10];
-			pNode.MakerType = new char[10];
-			pNode.NodeName = new char[10];
+			pNode.VendorName = new char[Const.Val.VendorNameSize];
+			pNode.MakerType = new char[Const.Val.MakerTypeSize];
+			pNode.NodeName = new char[Const.Val.NodeNameSize];
 			try
 			{
 				int nTmp = (int)nNodeNo;
@@ -1505,7 +1505,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			NETWORK pNetwork = default(NETWORK);
 			// The library fills one byte per node into this 254-byte buffer.
-			byte[] byNodes = new byte[254];
+			byte[] byNodes = new byte[Const.MaxV.NodeNo];
 			try
 			{
 				int nResult;
@@ -1514,7 +1514,7 @@ namespace DALMEZA.FLnetCtrl
 					nResult = HFA_GetNetworkStatus(ref pNetwork, p);
 				}
 				//ネットワーク情報
-				if (nResult == (int)MethodReturnEnum.Normal)
+				if (nResult == Const.Dll.Return.Normal)
 				{
 					// The network fields are copied only on Normal, but the node loop below runs
 					// whatever the result.
@@ -1526,7 +1526,7 @@ namespace DALMEZA.FLnetCtrl
 					oState.RefreshCycleLow = (ushort)pNetwork.RefreshCycleLow;
 				}
 				//ノードアドレス毎処理
-				for (int i = 0; i < 254; i++)
+				for (int i = 0; i < Const.MaxV.NodeNo; i++)
 				{
 					// Entries are ASCII digits, not numbers. Any value other than '1' or '2'
 					// leaves naNodes[i] unchanged, so the caller must pre-fill the array. It needs
@@ -1899,8 +1899,8 @@ namespace DALMEZA.FLnetCtrl
 			{
 				// The vendor name and sub code are sent as 10 and 6 bytes, the same sizes the
 				// vendor message callbacks read back.
-				byVendorName = oVendorName.MidByte(0, 10);
-				bySubCode = oSubCode.MidByte(0, 6);
+				byVendorName = oVendorName.MidByte(0, Const.Val.VendorNameSize);
+				bySubCode = oSubCode.MidByte(0, Const.Val.SubCodeSize);
 				byData = (byte[])oData;
 				return HFA_ReqVendorMessage(nNodeNo, byVendorName, bySubCode, byData.Length, byData);
 			}
@@ -1925,8 +1925,8 @@ namespace DALMEZA.FLnetCtrl
 			byte[] byVendorName, bySubCode, byData;
 			try
 			{
-				byVendorName = oVendorName.MidByte(0, 10);
-				bySubCode = oSubCode.MidByte(0, 6);
+				byVendorName = oVendorName.MidByte(0, Const.Val.VendorNameSize);
+				bySubCode = oSubCode.MidByte(0, Const.Val.SubCodeSize);
 				byData = (byte[])oData;
 				return HFA_RepVendorMessage(nNodeNo, (int)nResult, byVendorName, bySubCode, byData.Length, byData);
 			}
@@ -2105,7 +2105,7 @@ namespace DALMEZA.FLnetCtrl
 				int nStatus;
 				// The return value and status are ignored, so sLocalIP receives the decoded buffer
 				// even when the call fails. On an exception sLocalIP keeps its old value.
-				byte[] byLocalIP = new byte[32];
+				byte[] byLocalIP = new byte[Const.Val.IPAddressSize];
 				HFA_GetCmdServerUdpStatus(out nStatus, byLocalIP);
 				FLnetObject oLocalIP = new FLnetObject((object)byLocalIP);
 				oLocalIP.Encoding = System.Text.Encoding.Default;
@@ -2172,7 +2172,7 @@ namespace DALMEZA.FLnetCtrl
 			try
 			{
 				int nStatus;
-				byte[] byLocalIP = new byte[32];
+				byte[] byLocalIP = new byte[Const.Val.IPAddressSize];
 				HFA_GetCmdServerTcpStatus(out nStatus, byLocalIP);
 				FLnetObject oLocalIP = new FLnetObject((object)byLocalIP);
 				oLocalIP.Encoding = System.Text.Encoding.Default;
@@ -2188,14 +2188,14 @@ namespace DALMEZA.FLnetCtrl
 		{
 			try
 			{
-				byte[] naNodes = new byte[254];
+				byte[] naNodes = new byte[Const.MaxV.NodeNo];
 				int nResult = HFA_GetSlaveNodeLinkStatus(naNodes);
 				// eNodes is changed only when the call returns 0, and then needs at least 254
 				// elements.
-				if (nResult == 0)
+				if (nResult == Const.Dll.Return.Normal)
 				{
 					//ノードアドレス毎処理
-					for (int i = 0; i < 254; i++)
+					for (int i = 0; i < Const.MaxV.NodeNo; i++)
 					{
 						// Unlike GetNetworkState, these entries are plain numbers 0, 1 and 2. Any
 						// unknown value maps to NotSlave.
@@ -2466,7 +2466,7 @@ namespace DALMEZA.FLnetCtrl
 				// other I/O reads and writes below use the same table.
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2475,7 +2475,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadInputBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2526,7 +2526,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadInputWordData(nNodeNo, iStartAddr, iSize, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2535,7 +2535,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadInputWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2588,7 +2588,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadInputRandomBitData(nNodeNo, iAddr, (uint)iAddr.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2597,7 +2597,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadInputRandomBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2652,7 +2652,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadInputRandomWordData(nNodeNo, iAddr, (uint)iAddr.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2661,7 +2661,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadInputRandomWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2708,7 +2708,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadOutputBitData(nNodeNo, iStartAddr, iSize, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2717,7 +2717,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadOutputBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2767,7 +2767,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadOutputWordData(nNodeNo, iStartAddr, iSize, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2776,7 +2776,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadOutputWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2828,7 +2828,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadOutputRandomBitData(nNodeNo, iAddr, (uint)iAddr.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2837,7 +2837,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadOutputRandomBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2892,7 +2892,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_ReadOutputRandomWordData(nNodeNo, iAddr, (uint)iAddr.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2901,7 +2901,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_ReadOutputRandomWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -2957,7 +2957,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_WriteOutputBitData(nNodeNo, iStartAddr, (uint)bData.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -2966,7 +2966,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_WriteOutputBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3014,7 +3014,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_WriteOutputWordData(nNodeNo, iStartAddr, (uint)nData.Length, nData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3023,7 +3023,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_WriteOutputWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3080,7 +3080,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_WriteOutputRandomBitData(nNodeNo, iAddr, (uint)bData.Length, pData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3089,7 +3089,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_WriteOutputRandomBitData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3139,7 +3139,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_WriteOutputRandomWordData(nNodeNo, iAddr, (uint)nData.Length, nData);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3148,7 +3148,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_WriteOutputRandomWordData)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3192,7 +3192,7 @@ namespace DALMEZA.FLnetCtrl
 				// The status is copied for every code accepted as success, including 2, 5 and 8.
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3201,7 +3201,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_GetInputStatus)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3254,7 +3254,7 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_GetOutputStatus(nNodeNo, out status);
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3263,7 +3263,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_GetOutputStatus)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3335,7 +3335,7 @@ namespace DALMEZA.FLnetCtrl
 				// write.
 				switch (nRC)
 				{
-					case 0:
+					case Const.Dll.Return.Normal:
 						//HFA_NORMAL
 						break;
 					case 2:
@@ -3344,7 +3344,7 @@ namespace DALMEZA.FLnetCtrl
 					case 5:
 						//HFA_CHANGE_INCOMPLETE
 						break;
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						//Invalid Parameter(HFA_SetOutputStatus)
 						return MethodReturnEnum.InvalidParameter;
 					case 1:
@@ -3447,9 +3447,9 @@ namespace DALMEZA.FLnetCtrl
 				int nRC = HFA_GetIO(out oInfo);
 				switch (nRC)
 				{
-					case -1:
+					case Const.Dll.Return.InvalidParameter:
 						return MethodReturnEnum.InvalidParameter;
-					case 0:
+					case Const.Dll.Return.Normal:
 					case 10:
 						// Number comes from the library. A value above 249 would index past Infos
 						// and end as InnerException. Code 10 is accepted as success along with 0.
@@ -3508,11 +3508,12 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		/// <param name="nNodeNo">対象ノード番号</param>
 		/// <param name="nArea">共通メモリ種別</param>
-		/// <param name="nReason">メソッドからのコールバック引数(MethodReturnEnum.Normal or MethodReturnEnum.NotNormal)</param>
+		/// <param name="nReason">更新理由(Const.Dll.CommonRefreshReason.ReceiveToken or Const.Dll.CommonRefreshReason.AppWrite)</param>
 		private void CbCommonRefresh( int nNodeNo, int nArea, int nReason )
 		{
-			// Only successful refreshes reach the control. Others are dropped without logging.
-			if (nReason.Equals((int)MethodReturnEnum.Normal))
+			// Only changes made by token reception reach the control. Changes written by this
+			// application are dropped without logging.
+			if (nReason.Equals(Const.Dll.CommonRefreshReason.ReceiveToken))
 			{
 				m_oControl.NotifyCommonRefresh((byte)nNodeNo, nArea);
 			}
@@ -3524,9 +3525,10 @@ namespace DALMEZA.FLnetCtrl
 		private void CbLogClear( int nNodeNo, int nReason )
 		{
 			// V2.00 Local Node Clear Log
-			if (nReason.Equals((int)MethodReturnEnum.Normal))
+			if (nReason.Equals(Const.Dll.LogClearReason.ReceiveRequest))
 			{
-				// Only a successful clear raises the event, and nNodeNo is not used.
+				// Only a clear made on a received request raises the event, not one made by this
+				// application, and nNodeNo is not used.
 				m_oControl.OnLogCleared();
 			}
 		}
@@ -3546,19 +3548,19 @@ namespace DALMEZA.FLnetCtrl
 			}
 			FLnetObject oData = new FLnetObject();	//V3.00
 			FLnetObject oError = new FLnetObject();
-			int nResult = 0;
+			int nResult = Const.Dll.ReplyMessageResult.Normal;
 			// A nonzero code from the control turns the reply into an error reply (result 1) whose
 			// error bytes carry that code. Otherwise the data the control filled in is sent with
 			// nBytes as its length.
 			byte nErrorCode = m_oControl.NotifyReadByteBlock(nAddr, (uint)nBytes, ref oData);
 			if (nErrorCode != 0)
 			{
-				nResult = 1;	//Error
+				nResult = Const.Dll.ReplyMessageResult.Error;	//Error
 				oError = (FLnetObject)nErrorCode;
 			}
 			// The reply is sent from inside the callback. A failure is only logged.
 			int rtc = HFA_RepReadByteBlock(nNodeNo, nResult, nAddr, nBytes, (byte[])oData, oError.Bytes, (byte[])oError);
-			if (rtc != 0)
+			if (rtc != Const.Dll.Return.Normal)
 			{
 				m_oControl.PutEventLogError("<CbRecvReqReadByteBlock>HFA_RepReadByteBlock() failed[rtc=" + rtc.ToString() + "].");
 			}
@@ -3576,16 +3578,16 @@ namespace DALMEZA.FLnetCtrl
 				return;
 			}
 			FLnetObject oData = new FLnetObject((uint)nBytes, pData);
-			int nResult = 0;
+			int nResult = Const.Dll.ReplyMessageResult.Normal;
 			FLnetObject oError = new FLnetObject();
 			byte nErrorCode = m_oControl.NotifyReqWriteByteBlock(nAddr, (uint)nBytes, oData);
 			if (nErrorCode != 0)
 			{
-				nResult = 1;
+				nResult = Const.Dll.ReplyMessageResult.Error;
 				oError = (FLnetObject)nErrorCode;
 			}
 			int rtc = HFA_RepWriteByteBlock(nNodeNo, nResult, nAddr, nBytes, oError.Bytes, (byte[])oError);
-			if (rtc != 0)
+			if (rtc != Const.Dll.Return.Normal)
 			{
 				m_oControl.PutEventLogError("<CbRecvReqWriteByteBlock>HFA_RepWriteByteBlock() failed[rtc=" + rtc.ToString() + "].");
 			}
@@ -3604,15 +3606,15 @@ namespace DALMEZA.FLnetCtrl
 			}
 			FLnetObject oData = new FLnetObject();
 			FLnetObject oError = new FLnetObject();
-			int nResult = 0;
+			int nResult = Const.Dll.ReplyMessageResult.Normal;
 			byte nErrorCode = m_oControl.NotifyReadWordBlock(nAddr, (uint)nWords, ref oData);
 			if (nErrorCode != 0)
 			{
-				nResult = 1;
+				nResult = Const.Dll.ReplyMessageResult.Error;
 				oError = (FLnetObject)nErrorCode;
 			}
 			int rtc = HFA_RepReadWordBlock(nNodeNo, nResult, nAddr, nWords, (byte[])oData, oError.Bytes, (byte[])oError);
-			if (rtc != 0)
+			if (rtc != Const.Dll.Return.Normal)
 			{
 				m_oControl.PutEventLogError("<CbRecvReqReadWordBlock>HFA_RepReadWordBlock() failed[rtc=" + rtc.ToString() + "].");
 			}
@@ -3632,16 +3634,16 @@ namespace DALMEZA.FLnetCtrl
 			// The library passes a word count, so the byte length is nWords*2; for example, 5
 			// words give 10 bytes.
 			FLnetObject oData = new FLnetObject((uint)(nWords * 2), pData);
-			int nResult = 0;
+			int nResult = Const.Dll.ReplyMessageResult.Normal;
 			FLnetObject oError = new FLnetObject();
 			byte nErrorCode = m_oControl.NotifyWriteWordBlock(nAddr, (uint)nWords, oData);
 			if (nErrorCode != 0)
 			{
-				nResult = 1;
+				nResult = Const.Dll.ReplyMessageResult.Error;
 				oError = (FLnetObject)nErrorCode;
 			}
 			int rtc = HFA_RepWriteWordBlock(nNodeNo, nResult, nAddr, nWords, oError.Bytes, (byte[])oError);
-			if (rtc != 0)
+			if (rtc != Const.Dll.Return.Normal)
 			{
 				m_oControl.PutEventLogError("<CbRecvReqWriteWordBlock>HFA_RepWriteWordBlock() failed[rtc=" + rtc.ToString() + "].");
 			}
@@ -3975,7 +3977,7 @@ namespace DALMEZA.FLnetCtrl
 			// notice.
 			if (!m_oControl.IsNotifyMessageNo((ushort)nTransactionCode))
 			{
-				if (nResult != 0)
+				if (nResult != Const.Dll.SendCompleteResult.Normal)
 				{
 					m_oControl.PutEventLogWarn("<FL_KE::CbSendComplete>Send failed[NodeNo=" + nNodeNo.ToString() + ", MessageNo=" + nTransactionCode.ToString() + ", Result=" + nResult.ToString() + "].");
 				}
@@ -3984,22 +3986,22 @@ namespace DALMEZA.FLnetCtrl
 			// Codes 1 and 7 from the list above have no case here and land in default as warnings.
 			switch (nResult)
 			{
-				case 0:
+				case Const.Dll.SendCompleteResult.Normal:
 					m_oControl.OnSendCompleted((byte)nNodeNo, (ushort)nTransactionCode);
 					break;
-				case 2:
+				case Const.Dll.SendCompleteResult.BufferFull:
 					m_oControl.OnMessageError((byte)nNodeNo, (ushort)nTransactionCode, MessageErrorNumberEnum.AckBufferFull);
 					break;
-				case 3:
+				case Const.Dll.SendCompleteResult.NotInitial:
 					m_oControl.OnMessageError((byte)nNodeNo, (ushort)nTransactionCode, MessageErrorNumberEnum.AckNotInitial);
 					break;
-				case 4:
+				case Const.Dll.SendCompleteResult.AckNone:
 					m_oControl.OnMessageError((byte)nNodeNo, (ushort)nTransactionCode, MessageErrorNumberEnum.AckNone);
 					break;
-				case 5:
+				case Const.Dll.SendCompleteResult.VseqError:
 					m_oControl.OnMessageError((byte)nNodeNo, (ushort)nTransactionCode, MessageErrorNumberEnum.AckVseqError);
 					break;
-				case 6:
+				case Const.Dll.SendCompleteResult.FormatError:
 					m_oControl.OnMessageError((byte)nNodeNo, (ushort)nTransactionCode, MessageErrorNumberEnum.AckFormatError);
 					break;
 				default:
@@ -4022,19 +4024,19 @@ namespace DALMEZA.FLnetCtrl
 			// nSpecCode is passed through unchanged for every mapped code.
 			switch (nErrorCode)
 			{
-				case 1:
+				case Const.Dll.ErrorCode.System:
 					m_oControl.OnLinkError(LinkErrorNumberEnum.SystemError, nSpecCode);
 					break;
-				case 2:
+				case Const.Dll.ErrorCode.Network:
 					m_oControl.OnLinkError(LinkErrorNumberEnum.NetworkError, nSpecCode);
 					break;
-				case 3:
+				case Const.Dll.ErrorCode.Fatal:
 					m_oControl.OnLinkError(LinkErrorNumberEnum.FatalError, nSpecCode);
 					break;
-				case 4:
+				case Const.Dll.ErrorCode.Protocol:
 					m_oControl.OnLinkError(LinkErrorNumberEnum.ProtocolError, nSpecCode);
 					break;
-				case 5:
+				case Const.Dll.ErrorCode.Security:
 					m_oControl.OnLinkError(LinkErrorNumberEnum.SecurityError, nSpecCode);
 					break;
 				default:
@@ -4051,8 +4053,8 @@ namespace DALMEZA.FLnetCtrl
 			int nBytes, byte* pData )
 		{
 			// A fixed 10-byte name and 6-byte sub code, the sizes ReqVendorMessage sends.
-			FLnetObject oVendorName = new FLnetObject(10, pVendorName);
-			FLnetObject oSubCode = new FLnetObject(6, pSubCode);
+			FLnetObject oVendorName = new FLnetObject(Const.Val.VendorNameSize, pVendorName);
+			FLnetObject oSubCode = new FLnetObject(Const.Val.SubCodeSize, pSubCode);
 			FLnetObject oData = new FLnetObject((uint)nBytes, pData);
 			// When vendor messages are not supported, a NotSupport reply goes back only for
 			// requests addressed to this node alone (nMulti 0). Multicast requests get no reply at
@@ -4063,7 +4065,7 @@ namespace DALMEZA.FLnetCtrl
 				{
 					int rtc = RepVendorMessage((byte)nNodeNo, ReplyMessageResultEnum.NotSupport, oVendorName, oSubCode,
 						new FLnetObject());
-					if (rtc != 0)
+					if (rtc != Const.Dll.Return.Normal)
 					{
 						m_oControl.PutEventLogError("<FL_KE::CbRecvReqVendorMessage>RepVendorMessage failed[rtc=" + rtc.ToString() + "].");
 					}
@@ -4082,8 +4084,8 @@ namespace DALMEZA.FLnetCtrl
 		private unsafe void CbRecvRepVendorMessage( int nNodeNo, int nResult, byte* pVendorName, byte* pSubCode,
 			int nBytes, byte* pData )
 		{
-			FLnetObject oVendorName = new FLnetObject(10, pVendorName);
-			FLnetObject oSubCode = new FLnetObject(6, pSubCode);
+			FLnetObject oVendorName = new FLnetObject(Const.Val.VendorNameSize, pVendorName);
+			FLnetObject oSubCode = new FLnetObject(Const.Val.SubCodeSize, pSubCode);
 			FLnetObject oData = new FLnetObject();
 			ReplyMessageResultEnum Result = (ReplyMessageResultEnum)nResult;
 			switch (Result)
@@ -4179,7 +4181,7 @@ namespace DALMEZA.FLnetCtrl
 
 			// The node name is a fixed 10-byte field decoded with the system default code page.
 			// Unused bytes stay in the string as NUL characters.
-			byte[] byNodeName = Library.GetBytePtrToByteArr(NodeName, 10);
+			byte[] byNodeName = Library.GetBytePtrToByteArr(NodeName, Const.Val.NodeNameSize);
 			string sNodeName = System.Text.Encoding.Default.GetString(byNodeName);
 
 			m_oControl.OnNetParamWriteRequested((byte)NodeNo, Area, sNodeName, bComm, bName);
@@ -4433,7 +4435,7 @@ namespace DALMEZA.FLnetCtrl
             bool bName = Library.GetBit((ushort)SetMask, 1);
 
             //ノード名取得
-            byte[] byNodeName = Library.GetBytePtrToByteArr(NodeName, 10);
+            byte[] byNodeName = Library.GetBytePtrToByteArr(NodeName, Const.Val.NodeNameSize);
             string sNodeName = System.Text.Encoding.Default.GetString(byNodeName);
 
             RequestedMessageResultEnum eRC = RequestedMessageResultEnum.Disable;
