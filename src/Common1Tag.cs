@@ -83,12 +83,12 @@ namespace DALMEZA.FLnetCtrl
 
         //ShouldSerializeBit (Internalメソッド)
         internal bool ShouldSerializeBit(){
-            return m_nBit != 0;
+            return m_nBit != Const.DefV.TagBit;
         }
 
         //ResetBit (Internalメソッド)
         internal void ResetBit(){
-            m_nBit = 0;
+            m_nBit = Const.DefV.TagBit;
         }
 
         //コンストラクタ

@@ -99,12 +99,12 @@ namespace DALMEZA.FLnetCtrl
         //ShouldSerializeThreshold (Internalメソッド)
         internal bool ShouldSerializeThreshold(){
             // Zero is the default, so a zero threshold is not saved by the designer.
-            return m_nThreshold != 0;
+            return m_nThreshold != Const.DefV.TagThreshold;
         }
 
         //ResetThreshold (Internalメソッド)
         internal void ResetThreshold(){
-            m_nThreshold = 0;
+            m_nThreshold = Const.DefV.TagThreshold;
         }
 
         //コンストラクタ

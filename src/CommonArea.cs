@@ -102,17 +102,17 @@ namespace DALMEZA.FLnetCtrl
             // words for area 1 and 8192 for area 2.
             if (!TypeChange) //非type変更領域
             {
-                m_nAddress1 = 0;
-                m_nSize1 = 0;
-                m_nAddress2 = 0;
-                m_nSize2 = 0;
+                m_nAddress1 = Const.DefV.Com1Address;
+                m_nSize1 = Const.DefV.Com1Size;
+                m_nAddress2 = Const.DefV.Com2Address;
+                m_nSize2 = Const.DefV.Com2Size;
             }
             else
             {
-                m_nAddress1 = 0;
-                m_nSize1 = 512;
-                m_nAddress2 = 0;
-                m_nSize2 = 8192;
+                m_nAddress1 = Const.DefV.Com1Address;
+                m_nSize1 = Const.DefV.ChangeCom1Size;
+                m_nAddress2 = Const.DefV.Com2Address;
+                m_nSize2 = Const.DefV.ChangeCom2Size;
             }
             m_bTypeChange = TypeChange;
             m_bLinkDLL = LinkDLL;
@@ -162,13 +162,13 @@ namespace DALMEZA.FLnetCtrl
         //ShouldSerializeAddress1 (Internalメソッド)
         internal bool ShouldSerializeAddress1()
         {
-            return m_nAddress1 != 0;
+            return m_nAddress1 != Const.DefV.Com1Address;
         }
 
         //ResetAddress1 (Internalメソッド)
         internal void ResetAddress1()
         {
-            m_nAddress1 = 0;
+            m_nAddress1 = Const.DefV.Com1Address;
         }
 
         //Size1 (publicメソッド)
@@ -220,9 +220,9 @@ namespace DALMEZA.FLnetCtrl
         private ushort GetDefaultSize1()
         {
             if (IsTypeChange())
-                return 512;
+                return Const.DefV.ChangeCom1Size;
             else
-                return 0;
+                return Const.DefV.Com1Size;
         }
 
         //Address2 (Publicメソッド)
@@ -255,14 +255,14 @@ namespace DALMEZA.FLnetCtrl
         //ShouldSerializeAddress2 (Internalメソッド)
         internal bool ShouldSerializeAddress2()
         {
-            return m_nAddress2 != 0;
+            return m_nAddress2 != Const.DefV.Com2Address;
         }
 
 
         //ResetAddress2 (Internalメソッド)
         internal void ResetAddress2()
         {
-            m_nAddress2 = 0;
+            m_nAddress2 = Const.DefV.Com2Address;
         }
 
 
@@ -308,9 +308,9 @@ namespace DALMEZA.FLnetCtrl
         private ushort GetDefaultSize2()
         {
             if (IsTypeChange())
-                return 8192;
+                return Const.DefV.ChangeCom2Size;
             else
-                return 0;
+                return Const.DefV.Com2Size;
         }
 
         //ShouldSerializeCommonArea (Internalメソッド)

@@ -157,13 +157,13 @@ namespace DALMEZA.FLnetCtrl
         //ShouldSerializeAddress (Internalメソッド)
         internal bool ShouldSerializeAddress()
         {
-            return m_nAddress != 0;
+            return m_nAddress != Const.DefV.TagAddress;
         }
 
         //ResetAddress (Internalメソッド)
         internal void ResetAddress()
         {
-            m_nAddress = 0;
+            m_nAddress = Const.DefV.TagAddress;
         }
 
         //DelayTime (Publicメソッド)
@@ -192,13 +192,13 @@ namespace DALMEZA.FLnetCtrl
         //ShouldSerializeDelayTime (Internalメソッド)
         internal bool ShouldSerializeDelayTime()
         {
-            return m_nDelayTime != 0;
+            return m_nDelayTime != Const.DefV.TagDelayTime;
         }
 
         //ResetDelayTime (Internalメソッド)
         internal void ResetDelayTime()
         {
-            m_nDelayTime = 0;
+            m_nDelayTime = Const.DefV.TagDelayTime;
         }
 		#endregion
 		#region メソッド

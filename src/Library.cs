@@ -16,7 +16,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			// A return code of 0 from the control library means success; any other value is an
 			// error code.
-			return nRtc.Equals(0);
+			return nRtc.Equals(Const.Dll.Return.Normal);
 		}
 		/// <summary>
 		/// ドライバのエラー番号がエラーないか確認
@@ -50,7 +50,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			// Node number 0 is the monitor node; IsValid.NodeNo accepts it only when monitor mode
 			// is requested.
-			return nNodeNo.Equals((byte)0);
+			return nNodeNo.Equals(Const.Val.MonitorNodeNo);
 		}
 		/// <summary>
 		/// ノード番号がマルチキャストノードかどうか
@@ -58,7 +58,7 @@ namespace DALMEZA.FLnetCtrl
         internal static bool IsMultiNodeNo(byte nNodeNo)
 		{
 			// Node number 255 addresses all nodes, so it is never a valid own-node number.
-			return nNodeNo.Equals((byte)255);
+			return nNodeNo.Equals(Const.Val.MultiNodeNo);
 		}
 
 		public static bool GetBit(ushort nWord, byte nBit)
@@ -147,11 +147,11 @@ namespace DALMEZA.FLnetCtrl
 			internal static bool NodeNo(byte nNodeNo, bool bMonitor)
 			{
 				// Own node numbers are 1..254; 0 (monitor) and 255 (multicast) are reserved.
-				if ((1 <= nNodeNo) && (nNodeNo <= 254))
+				if ((Const.MinV.NodeNo <= nNodeNo) && (nNodeNo <= Const.MaxV.NodeNo))
 				{
 					return true;
 				}
-				else if ((bMonitor) && (nNodeNo == 0))
+				else if ((bMonitor) && (nNodeNo == Const.Val.MonitorNodeNo))
 				{
 					return true;
 				}
@@ -162,7 +162,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool TokenTime(ushort nValue)
 			{
-				if ((1 <= nValue) && (nValue <= 255))
+				if ((Const.MinV.TokenTime <= nValue) && (nValue <= Const.MaxV.TokenTime))
 				{
 					return true;
 				}
@@ -173,7 +173,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool MinFrameInterval(byte nValue)
 			{
-				if ((0 <= nValue) && (nValue <= 50))
+				if ((Const.MinV.MinFrameInterval <= nValue) && (nValue <= Const.MaxV.MinFrameInterval))
 				{
 					return true;
 				}
@@ -191,7 +191,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool Com1Address(ushort nAddress)
 			{
-				if ((0 <= nAddress) && (nAddress <= 511))
+				if ((Const.MinV.Com1Address <= nAddress) && (nAddress <= Const.MaxV.Com1Address))
 				{
 					return true;
 				}
@@ -202,7 +202,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool Com1Size(ushort nSize)
 			{
-				if ((0 <= nSize) && (nSize <= 512))
+				if ((Const.MinV.Com1Size <= nSize) && (nSize <= Const.MaxV.Com1Size))
 				{
 					return true;
 				}
@@ -232,7 +232,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool Com2Address(ushort nAddress)
 			{
-				if ((0 <= nAddress) && (nAddress <= 8191))
+				if ((Const.MinV.Com2Address <= nAddress) && (nAddress <= Const.MaxV.Com2Address))
 				{
 					return true;
 				}
@@ -243,7 +243,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool Com2Size(ushort nSize)
 			{
-				if ((0 <= nSize) && (nSize <= 8192))
+				if ((Const.MinV.Com2Size <= nSize) && (nSize <= Const.MaxV.Com2Size))
 				{
 					return true;
 				}
@@ -274,7 +274,7 @@ namespace DALMEZA.FLnetCtrl
 			internal static bool Timeout(uint nValue)
 			{
 				// The upper limit is 600,000 ms (10 minutes); 0 means no timeout.
-				if ((uint.MinValue <= nValue) && (nValue <= 600000))
+				if ((uint.MinValue <= nValue) && (nValue <= Const.MaxV.Timeout))
 				{
 					return true;
 				}
@@ -285,7 +285,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool Bit(byte nValue)
 			{
-				if ((byte.MinValue <= nValue) && (nValue <= 15))
+				if ((byte.MinValue <= nValue) && (nValue <= Const.MaxV.Bit))
 				{
 					return true;
 				}
@@ -296,7 +296,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool TagDelayTime(ushort nValue)
 			{
-				if ((0 <= nValue) && (nValue <= 1000))
+				if ((Const.MinV.TagDelayTime <= nValue) && (nValue <= Const.MaxV.TagDelayTime))
 				{
 					return true;
 				}
@@ -309,7 +309,7 @@ namespace DALMEZA.FLnetCtrl
 			{
 				// Addresses 0..2097151 cover a 2M-unit space. Size must be at least 1, so an empty
 				// block is invalid.
-				if ((0 <= nAddress) && (nAddress <= 2097151))
+				if ((Const.MinV.ByteBlockAddress <= nAddress) && (nAddress <= Const.MaxV.ByteBlockAddress))
 				{
 					return true;
 				}
@@ -320,7 +320,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool ByteBlockSize(ulong nSize)
 			{
-				if ((1 <= nSize) && (nSize <= 2097152))
+				if ((Const.MinV.ByteBlockSize <= nSize) && (nSize <= Const.MaxV.ByteBlockSize))
 				{
 					return true;
 				}
@@ -350,7 +350,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool WordBlockAddress(ulong nAddress)
 			{
-				if ((0 <= nAddress) && (nAddress <= 2097151))
+				if ((Const.MinV.WordBlockAddress <= nAddress) && (nAddress <= Const.MaxV.WordBlockAddress))
 				{
 					return true;
 				}
@@ -361,7 +361,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool WordBlockSize(ulong nSize)
 			{
-				if ((1 <= nSize) && (nSize <= 2097152))
+				if ((Const.MinV.WordBlockSize <= nSize) && (nSize <= Const.MaxV.WordBlockSize))
 				{
 					return true;
 				}
@@ -391,7 +391,7 @@ namespace DALMEZA.FLnetCtrl
 			/// </summary>
 			internal static bool UserMessageNo(ushort nMessageNo)
 			{
-				if ((0 <= nMessageNo) && (nMessageNo <= 59999))
+				if ((Const.MinV.UserMessageNo <= nMessageNo) && (nMessageNo <= Const.MaxV.UserMessageNo))
 				{
 					return true;
 				}

@@ -151,11 +151,11 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		internal bool ShouldSerializeLinkIn()
 		{
-			return (m_nLinkIn != 0);
+			return (m_nLinkIn != Const.DefV.LinkInTimeout);
 		}
 		internal void ResetLinkIn()
 		{
-			m_nLinkIn = 0;
+			m_nLinkIn = Const.DefV.LinkInTimeout;
 		}
 		/// <summary>
 		/// メッセージ送信完了タイムアウト時間です。
@@ -183,11 +183,11 @@ namespace DALMEZA.FLnetCtrl
 		}
 		internal bool ShouldSerializeMessageSend()
 		{
-			return (m_nMessageSend != 0);
+			return (m_nMessageSend != Const.DefV.SendTimeout);
 		}
 		internal void ResetMessageSend()
 		{
-			m_nMessageSend = 0;
+			m_nMessageSend = Const.DefV.SendTimeout;
 		}
 		/// <summary>
 		/// メッセージ応答受信タイムアウト時間です。
@@ -215,11 +215,11 @@ namespace DALMEZA.FLnetCtrl
 		}
 		internal bool ShouldSerializeMessageReply()
 		{
-			return (m_nMessageReply != 0);
+			return (m_nMessageReply != Const.DefV.RecvTimeout);
 		}
 		internal void ResetMessageReply()
 		{
-			m_nMessageReply = 0;
+			m_nMessageReply = Const.DefV.RecvTimeout;
 		}
 		//親プロパティ用
 		internal bool ShouldSerializeTimeout() 
