@@ -42,7 +42,7 @@ namespace DALMEZA.FLnetCtrl
         {
             if (destinationType == typeof(string) && value is CommonArea)
             {
-                return ((CommonArea) value).ToString();
+                return value.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -1023,15 +1023,15 @@ namespace DALMEZA.FLnetCtrl
 			int nTmp3 = 0;
 			try
 			{
-				nTmp1 = (int)nNodeNo;
-				nTmp2 = (int)nTokenTime;
-				nTmp3 = (int)nMinFrameInterval;
+				nTmp1 = nNodeNo;
+				nTmp2 = nTokenTime;
+				nTmp3 = nMinFrameInterval;
 				unsafe
 				{
 					// The address string is converted with the system default code page into a
 					// 32-byte buffer. The same buffer is read back after the call, so sLocalIP
 					// returns whatever the library leaves in it.
-					FLnetObject oLocalIP = (FLnetObject)sLocalIP;
+					FLnetObject oLocalIP = sLocalIP;
 					oLocalIP.Encoding = System.Text.Encoding.Default;
 					byte[] byLocalIP = oLocalIP.MidByte(0, Const.Val.IPAddressSize);
 					fixed (byte* p = byLocalIP)
@@ -1384,7 +1384,7 @@ namespace DALMEZA.FLnetCtrl
 			{
 				int nResult;
 				byte[] byNodeName;
-				FLnetObject nodeName = (FLnetObject)sNodeName;
+				FLnetObject nodeName = sNodeName;
 				nodeName.Encoding = System.Text.Encoding.Default;
 				byNodeName = (byte[])nodeName;
 				// The result is ignored. Only an exception is logged.
@@ -1464,7 +1464,7 @@ namespace DALMEZA.FLnetCtrl
 			pNode.NodeName = new char[Const.Val.NodeNameSize];
 			try
 			{
-				int nTmp = (int)nNodeNo;
+				int nTmp = nNodeNo;
 				// The fields below are copied whatever nResult is, so callers must check the
 				// return code before relying on oState.
 				int nResult = HFA_GetNodeStatus(ref nTmp, out pNode);
@@ -1754,7 +1754,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			try
 			{
-				FLnetObject oName = (FLnetObject)sNodeName;
+				FLnetObject oName = sNodeName;
 				byte[] bytName = (byte[])oName;
 				// As in SetCommon, common #1 words are doubled to bytes and common #2 is passed in
 				// words. nWriteItem goes over as the set mask.
@@ -2084,8 +2084,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			try
 			{
-				int rtc = HFA_OcxIsCmdServerUdp();
-				bStatus = rtc != 0;
+				bStatus = HFA_OcxIsCmdServerUdp() != 0;
 			}
 			catch (Exception ex)
 			{
@@ -2107,7 +2106,7 @@ namespace DALMEZA.FLnetCtrl
 				// even when the call fails. On an exception sLocalIP keeps its old value.
 				byte[] byLocalIP = new byte[Const.Val.IPAddressSize];
 				HFA_GetCmdServerUdpStatus(out nStatus, byLocalIP);
-				FLnetObject oLocalIP = new FLnetObject((object)byLocalIP);
+				FLnetObject oLocalIP = new FLnetObject(byLocalIP);
 				oLocalIP.Encoding = System.Text.Encoding.Default;
 				sLocalIP = (string)oLocalIP;
 			}
@@ -2153,8 +2152,7 @@ namespace DALMEZA.FLnetCtrl
 		{
 			try
 			{
-				int rtc = HFA_OcxIsCmdServerTcp();
-				bStatus = rtc != 0;
+				bStatus = HFA_OcxIsCmdServerTcp() != 0;
 			}
 			catch (Exception ex)
 			{
@@ -2174,7 +2172,7 @@ namespace DALMEZA.FLnetCtrl
 				int nStatus;
 				byte[] byLocalIP = new byte[Const.Val.IPAddressSize];
 				HFA_GetCmdServerTcpStatus(out nStatus, byLocalIP);
-				FLnetObject oLocalIP = new FLnetObject((object)byLocalIP);
+				FLnetObject oLocalIP = new FLnetObject(byLocalIP);
 				oLocalIP.Encoding = System.Text.Encoding.Default;
 				sLocalIP = (string)oLocalIP;
 			}
@@ -2282,29 +2280,29 @@ namespace DALMEZA.FLnetCtrl
 				oLog.Link.LinkOut = (uint)pLog.Link.LinkOut;
 				oLog.Link.LinkOutBySkip = (uint)pLog.Link.LinkOutBySkip;
 				oLog.Link.AnotherLinkOut = (uint)pLog.Link.AnotherLinkOut;
-				oLog.IP.Time = (uint)pLog.IP.Time;
+				oLog.IP.Time = pLog.IP.Time;
 				// The ten IP log entries are spread over ten numbered field pairs, with Log[0]
 				// going to Ip1.
-				oLog.IP.Ip1Address = (uint)pLog.IP.Log[0].Address;
-				oLog.IP.Ip1Count = (uint)pLog.IP.Log[0].Counter;
-				oLog.IP.Ip2Address = (uint)pLog.IP.Log[1].Address;
-				oLog.IP.Ip2Count = (uint)pLog.IP.Log[1].Counter;
-				oLog.IP.Ip3Address = (uint)pLog.IP.Log[2].Address;
-				oLog.IP.Ip3Count = (uint)pLog.IP.Log[2].Counter;
-				oLog.IP.Ip4Address = (uint)pLog.IP.Log[3].Address;
-				oLog.IP.Ip4Count = (uint)pLog.IP.Log[3].Counter;
-				oLog.IP.Ip5Address = (uint)pLog.IP.Log[4].Address;
-				oLog.IP.Ip5Count = (uint)pLog.IP.Log[4].Counter;
-				oLog.IP.Ip6Address = (uint)pLog.IP.Log[5].Address;
-				oLog.IP.Ip6Count = (uint)pLog.IP.Log[5].Counter;
-				oLog.IP.Ip7Address = (uint)pLog.IP.Log[6].Address;
-				oLog.IP.Ip7Count = (uint)pLog.IP.Log[6].Counter;
-				oLog.IP.Ip8Address = (uint)pLog.IP.Log[7].Address;
-				oLog.IP.Ip8Count = (uint)pLog.IP.Log[7].Counter;
-				oLog.IP.Ip9Address = (uint)pLog.IP.Log[8].Address;
-				oLog.IP.Ip9Count = (uint)pLog.IP.Log[8].Counter;
-				oLog.IP.Ip10Address = (uint)pLog.IP.Log[9].Address;
-				oLog.IP.Ip10Count = (uint)pLog.IP.Log[9].Counter;
+				oLog.IP.Ip1Address = pLog.IP.Log[0].Address;
+				oLog.IP.Ip1Count = pLog.IP.Log[0].Counter;
+				oLog.IP.Ip2Address = pLog.IP.Log[1].Address;
+				oLog.IP.Ip2Count = pLog.IP.Log[1].Counter;
+				oLog.IP.Ip3Address = pLog.IP.Log[2].Address;
+				oLog.IP.Ip3Count = pLog.IP.Log[2].Counter;
+				oLog.IP.Ip4Address = pLog.IP.Log[3].Address;
+				oLog.IP.Ip4Count = pLog.IP.Log[3].Counter;
+				oLog.IP.Ip5Address = pLog.IP.Log[4].Address;
+				oLog.IP.Ip5Count = pLog.IP.Log[4].Counter;
+				oLog.IP.Ip6Address = pLog.IP.Log[5].Address;
+				oLog.IP.Ip6Count = pLog.IP.Log[5].Counter;
+				oLog.IP.Ip7Address = pLog.IP.Log[6].Address;
+				oLog.IP.Ip7Count = pLog.IP.Log[6].Counter;
+				oLog.IP.Ip8Address = pLog.IP.Log[7].Address;
+				oLog.IP.Ip8Count = pLog.IP.Log[7].Counter;
+				oLog.IP.Ip9Address = pLog.IP.Log[8].Address;
+				oLog.IP.Ip9Count = pLog.IP.Log[8].Counter;
+				oLog.IP.Ip10Address = pLog.IP.Log[9].Address;
+				oLog.IP.Ip10Count = pLog.IP.Log[9].Counter;
 				return nResult;
 			}
 			catch (Exception ex)
@@ -2368,27 +2366,27 @@ namespace DALMEZA.FLnetCtrl
 			{
 				int nResult;
 				nResult = HFA_OcxGetDataLogMeasureData(out pLog);
-				oLog.Time = (uint)pLog.Time;
-				oLog.Ip1Address = (uint)pLog.Log[0].Address;
-				oLog.Ip1Count = (uint)pLog.Log[0].Counter;
-				oLog.Ip2Address = (uint)pLog.Log[1].Address;
-				oLog.Ip2Count = (uint)pLog.Log[1].Counter;
-				oLog.Ip3Address = (uint)pLog.Log[2].Address;
-				oLog.Ip3Count = (uint)pLog.Log[2].Counter;
-				oLog.Ip4Address = (uint)pLog.Log[3].Address;
-				oLog.Ip4Count = (uint)pLog.Log[3].Counter;
-				oLog.Ip5Address = (uint)pLog.Log[4].Address;
-				oLog.Ip5Count = (uint)pLog.Log[4].Counter;
-				oLog.Ip6Address = (uint)pLog.Log[5].Address;
-				oLog.Ip6Count = (uint)pLog.Log[5].Counter;
-				oLog.Ip7Address = (uint)pLog.Log[6].Address;
-				oLog.Ip7Count = (uint)pLog.Log[6].Counter;
-				oLog.Ip8Address = (uint)pLog.Log[7].Address;
-				oLog.Ip8Count = (uint)pLog.Log[7].Counter;
-				oLog.Ip9Address = (uint)pLog.Log[8].Address;
-				oLog.Ip9Count = (uint)pLog.Log[8].Counter;
-				oLog.Ip10Address = (uint)pLog.Log[9].Address;
-				oLog.Ip10Count = (uint)pLog.Log[9].Counter;
+				oLog.Time = pLog.Time;
+				oLog.Ip1Address = pLog.Log[0].Address;
+				oLog.Ip1Count = pLog.Log[0].Counter;
+				oLog.Ip2Address = pLog.Log[1].Address;
+				oLog.Ip2Count = pLog.Log[1].Counter;
+				oLog.Ip3Address = pLog.Log[2].Address;
+				oLog.Ip3Count = pLog.Log[2].Counter;
+				oLog.Ip4Address = pLog.Log[3].Address;
+				oLog.Ip4Count = pLog.Log[3].Counter;
+				oLog.Ip5Address = pLog.Log[4].Address;
+				oLog.Ip5Count = pLog.Log[4].Counter;
+				oLog.Ip6Address = pLog.Log[5].Address;
+				oLog.Ip6Count = pLog.Log[5].Counter;
+				oLog.Ip7Address = pLog.Log[6].Address;
+				oLog.Ip7Count = pLog.Log[6].Counter;
+				oLog.Ip8Address = pLog.Log[7].Address;
+				oLog.Ip8Count = pLog.Log[7].Counter;
+				oLog.Ip9Address = pLog.Log[8].Address;
+				oLog.Ip9Count = pLog.Log[8].Counter;
+				oLog.Ip10Address = pLog.Log[9].Address;
+				oLog.Ip10Count = pLog.Log[9].Counter;
 				return nResult;
 			}
 			catch (Exception ex)
@@ -3403,17 +3401,17 @@ namespace DALMEZA.FLnetCtrl
 					// GetIO casts back to short, which keeps the bit pattern across the round
 					// trip.
 					Info.Infos[i].InDataAddress.Address = (ushort)oIO[i].InDataAddress;
-					Info.Infos[i].InDataAddress.Area = (byte)oIO[i].InDataArea;
+					Info.Infos[i].InDataAddress.Area = oIO[i].InDataArea;
 					Info.Infos[i].InDataSize = (ushort)oIO[i].InDataSize;
 					Info.Infos[i].InputPoint = (ushort)oIO[i].InputPoint;
 					Info.Infos[i].InStatusAddress.Address = (ushort)oIO[i].InStateAddress;
-					Info.Infos[i].InStatusAddress.Area = (byte)oIO[i].InStateArea;
+					Info.Infos[i].InStatusAddress.Area = oIO[i].InStateArea;
 					Info.Infos[i].OutDataAddress.Address = (ushort)oIO[i].OutDataAddress;
-					Info.Infos[i].OutDataAddress.Area = (byte)oIO[i].OutDataArea;
+					Info.Infos[i].OutDataAddress.Area = oIO[i].OutDataArea;
 					Info.Infos[i].OutDataSize = (ushort)oIO[i].OutDataSize;
 					Info.Infos[i].OutputPoint = (ushort)oIO[i].OutputPoint;
 					Info.Infos[i].OutStatusAddress.Address = (ushort)oIO[i].OutStateAddress;
-					Info.Infos[i].OutStatusAddress.Area = (byte)oIO[i].OutStateArea;
+					Info.Infos[i].OutStatusAddress.Area = oIO[i].OutStateArea;
 				}
 				// The buffer is larger than the slave table. Only the first oIO.Length codes are
 				// read back, one per entry and in the same order as oIO.
@@ -3556,7 +3554,7 @@ namespace DALMEZA.FLnetCtrl
 			if (nErrorCode != 0)
 			{
 				nResult = Const.Dll.ReplyMessageResult.Error;	//Error
-				oError = (FLnetObject)nErrorCode;
+				oError = nErrorCode;
 			}
 			// The reply is sent from inside the callback. A failure is only logged.
 			int rtc = HFA_RepReadByteBlock(nNodeNo, nResult, nAddr, nBytes, (byte[])oData, oError.Bytes, (byte[])oError);
@@ -3584,7 +3582,7 @@ namespace DALMEZA.FLnetCtrl
 			if (nErrorCode != 0)
 			{
 				nResult = Const.Dll.ReplyMessageResult.Error;
-				oError = (FLnetObject)nErrorCode;
+				oError = nErrorCode;
 			}
 			int rtc = HFA_RepWriteByteBlock(nNodeNo, nResult, nAddr, nBytes, oError.Bytes, (byte[])oError);
 			if (rtc != Const.Dll.Return.Normal)
@@ -3611,7 +3609,7 @@ namespace DALMEZA.FLnetCtrl
 			if (nErrorCode != 0)
 			{
 				nResult = Const.Dll.ReplyMessageResult.Error;
-				oError = (FLnetObject)nErrorCode;
+				oError = nErrorCode;
 			}
 			int rtc = HFA_RepReadWordBlock(nNodeNo, nResult, nAddr, nWords, (byte[])oData, oError.Bytes, (byte[])oError);
 			if (rtc != Const.Dll.Return.Normal)
@@ -3640,7 +3638,7 @@ namespace DALMEZA.FLnetCtrl
 			if (nErrorCode != 0)
 			{
 				nResult = Const.Dll.ReplyMessageResult.Error;
-				oError = (FLnetObject)nErrorCode;
+				oError = nErrorCode;
 			}
 			int rtc = HFA_RepWriteWordBlock(nNodeNo, nResult, nAddr, nWords, oError.Bytes, (byte[])oError);
 			if (rtc != Const.Dll.Return.Normal)
@@ -4291,7 +4289,7 @@ namespace DALMEZA.FLnetCtrl
         private void CbRecvReqWriteByteBlockFromSettingTool(uint SettingToolAddr, uint Addr, int Bytes, IntPtr InData, ref HFA_REPLY_DATA OutData)
         {
             //入力データ作成
-            FLnetObject oInData = (FLnetObject)Library.GetBytePtrToByteArr(InData, Bytes);
+            FLnetObject oInData = Library.GetBytePtrToByteArr(InData, Bytes);
             int Result = 0;
             // The control receives the Bytes bytes taken from InData. On success only Result and
             // ErrBytes are set, and Data is left as the library passed it.
@@ -4381,7 +4379,7 @@ namespace DALMEZA.FLnetCtrl
         private void CbRecvReqWriteWordBlockFromSettingTool(uint SettingToolAddr, uint Addr, int Words, IntPtr InData, ref HFA_REPLY_DATA OutData)
         {
             //入力データ作成
-            FLnetObject oInData = (FLnetObject)Library.GetBytePtrToByteArr(InData, Words*2);
+            FLnetObject oInData = Library.GetBytePtrToByteArr(InData, Words*2);
             int Result = 0;
             // The input was taken as Words*2 bytes, so 4 words give 8 bytes.
             byte byErrorCode = m_oControl.NotifyWriteWordBlock(Addr, (uint)Words, oInData);

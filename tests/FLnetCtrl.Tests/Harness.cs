@@ -27,7 +27,7 @@ namespace DALMEZA.FLnetCtrl.Tests
 
 		public TestNode()
 		{
-			using (System.Windows.Forms.Timer oClicker = DismissTrialNotice())
+			using (DismissTrialNotice())
 			{
 				Ctrl = new FLnetCtrl();
 			}
