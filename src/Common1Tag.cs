@@ -147,10 +147,10 @@ namespace DALMEZA.FLnetCtrl
 		/// </summary>
 		internal override void ResetData()
         {
-			bool value;
-			Global.m_oControl.ReadCommon1Bit(Address, Bit, out value);
-			m_bBeforeBit = value;
-			m_bCompareBit = value;
+			bool bBit;
+			Global.m_oControl.ReadCommon1Bit(Address, Bit, out bBit);
+			m_bBeforeBit = bBit;
+			m_bCompareBit = bBit;
 			// Runs last so the delay state is also cleared.
 			base.ResetData();
         }

@@ -1018,14 +1018,14 @@ namespace DALMEZA.FLnetCtrl
 		public ErrorNumberEnum LinkIn( ref byte nNodeNo, ref byte nTokenTime, ref byte nMinFrameInterval, ref string sLocalIP )
 		{
 			int nResult = 0;
-			int nTmp1 = 0;
-			int nTmp2 = 0;
-			int nTmp3 = 0;
+			int nNodeNoRef = 0;
+			int nTokenTimeRef = 0;
+			int nMinFrameIntervalRef = 0;
 			try
 			{
-				nTmp1 = nNodeNo;
-				nTmp2 = nTokenTime;
-				nTmp3 = nMinFrameInterval;
+				nNodeNoRef = nNodeNo;
+				nTokenTimeRef = nTokenTime;
+				nMinFrameIntervalRef = nMinFrameInterval;
 				unsafe
 				{
 					// The address string is converted with the system default code page into a
@@ -1039,10 +1039,10 @@ namespace DALMEZA.FLnetCtrl
 						// The three values go by reference and are written back to the caller's
 						// arguments, so any value the library changes is seen by the caller. The
 						// results are narrowed to byte: a returned 300 would come back as 44.
-						nResult = HFA_LinkIn(m_nDllLinkID, ref nTmp1, ref nTmp2, ref nTmp3, p);
-						nNodeNo = (byte)nTmp1;
-						nTokenTime = (byte)nTmp2;
-						nMinFrameInterval = (byte)nTmp3;
+						nResult = HFA_LinkIn(m_nDllLinkID, ref nNodeNoRef, ref nTokenTimeRef, ref nMinFrameIntervalRef, p);
+						nNodeNo = (byte)nNodeNoRef;
+						nTokenTime = (byte)nTokenTimeRef;
+						nMinFrameInterval = (byte)nMinFrameIntervalRef;
 						// Must be read inside the fixed block, because p stops pointing at pinned
 						// memory once the block ends.
 						FLnetObject oLocalIPResult = new FLnetObject(Const.Val.IPAddressSize, p);
@@ -1464,10 +1464,10 @@ namespace DALMEZA.FLnetCtrl
 			pNode.NodeName = new char[Const.Val.NodeNameSize];
 			try
 			{
-				int nTmp = nNodeNo;
+				int nNodeNoRef = nNodeNo;
 				// The fields below are copied whatever nResult is, so callers must check the
 				// return code before relying on oState.
-				int nResult = HFA_GetNodeStatus(ref nTmp, out pNode);
+				int nResult = HFA_GetNodeStatus(ref nNodeNoRef, out pNode);
 				// new string(char[]) keeps all 10 characters, so any unused characters (for
 				// example trailing NULs) stay in the string.
 				oState.VendorName = new string(pNode.VendorName);

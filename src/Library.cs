@@ -90,8 +90,8 @@ namespace DALMEZA.FLnetCtrl
 		public static ushort SetBitOff(ushort nWord, byte nBit)
 		{
 			// 65535 minus the mask clears only the chosen bit, e.g. bit 3 gives 0xFFF7.
-			ushort nSet = (ushort)(ushort.MaxValue - (ushort)(Math.Pow(2, nBit)));
-			return (ushort)(nWord & nSet);
+			ushort nMask = (ushort)(ushort.MaxValue - (ushort)(Math.Pow(2, nBit)));
+			return (ushort)(nWord & nMask);
 		}
 		public static string GetIPAddressFromHostName(string strHostName)
 		{

@@ -50,7 +50,7 @@ namespace FLnetCtrlExample
 
 			m_oFLnet.LinkIn += (s, e) =>
 			{
-				Show("LinkIn: node " + e.NodeNo);
+				AddLine("LinkIn: node " + e.NodeNo);
 				if (e.NodeNo == m_oFLnet.NodeNo)
 				{
 					m_oTimer.Start();
@@ -60,21 +60,21 @@ namespace FLnetCtrlExample
 					m_oFLnet.SendUserMessage(e.NodeNo, 1, "hello from node " + m_oFLnet.NodeNo);
 				}
 			};
-			m_oFLnet.LinkOut += (s, e) => Show("LinkOut: node " + e.NodeNo);
-			m_oFLnet.LinkError += (s, e) => Show("LinkError: " + e.Number + " (" + e.Param + ")");
-			m_oFLnet.CommonChanged += (s, e) => Show("CommonChanged: node " + e.NodeNo + " " + e.CommonType + " " + e.CommonArea + " " + ReadFirstWord(e));
-			m_oFLnet.Common1Tag += (s, e) => Show("Common1Tag: #" + e.TagIndex + " = " + e.NowValue);
-			m_oFLnet.Common2Tag += (s, e) => Show("Common2Tag: #" + e.TagIndex + " = " + e.NowValue);
-			m_oFLnet.UserMessageReceived += (s, e) => Show("UserMessageReceived: node " + e.NodeNo + " no." + e.MessageNo + " \"" + (string)e.Data + "\"");
-			m_oFLnet.SendCompleted += (s, e) => Show("SendCompleted: node " + e.NodeNo + " no." + e.MessageNo);
-			m_oFLnet.MessageError += (s, e) => Show("MessageError: node " + e.NodeNo + " no." + e.MessageNo + " " + e.Number);
+			m_oFLnet.LinkOut += (s, e) => AddLine("LinkOut: node " + e.NodeNo);
+			m_oFLnet.LinkError += (s, e) => AddLine("LinkError: " + e.Number + " (" + e.Param + ")");
+			m_oFLnet.CommonChanged += (s, e) => AddLine("CommonChanged: node " + e.NodeNo + " " + e.CommonType + " " + e.CommonArea + " " + ReadFirstWord(e));
+			m_oFLnet.Common1Tag += (s, e) => AddLine("Common1Tag: #" + e.TagIndex + " = " + e.NowValue);
+			m_oFLnet.Common2Tag += (s, e) => AddLine("Common2Tag: #" + e.TagIndex + " = " + e.NowValue);
+			m_oFLnet.UserMessageReceived += (s, e) => AddLine("UserMessageReceived: node " + e.NodeNo + " no." + e.MessageNo + " \"" + (string)e.Data + "\"");
+			m_oFLnet.SendCompleted += (s, e) => AddLine("SendCompleted: node " + e.NodeNo + " no." + e.MessageNo);
+			m_oFLnet.MessageError += (s, e) => AddLine("MessageError: node " + e.NodeNo + " no." + e.MessageNo + " " + e.Number);
 
 			m_oTimer.Interval = 1000;
 			m_oTimer.Tick += (s, e) => WriteWords();
 			Load += (s, e) =>
 			{
 				m_oFLnet.LinkState = LinkStateEnum.LinkIn;
-				Show("LinkState: " + m_oFLnet.LinkState);
+				AddLine("LinkState: " + m_oFLnet.LinkState);
 			};
 		}
 
@@ -91,7 +91,7 @@ namespace FLnetCtrlExample
 			if (nReturn != MethodReturnEnum.Normal)
 			{
 				m_oTimer.Stop();
-				Show("Write: " + nReturn);
+				AddLine("Write: " + nReturn);
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace FLnetCtrlExample
 			return "[" + string.Join(",", (ushort[])oData) + "]";
 		}
 
-		private void Show(string strText)
+		private void AddLine(string strText)
 		{
 			m_oList.Items.Add(DateTime.Now.ToString("HH:mm:ss.fff") + " " + strText);
 		}

@@ -199,7 +199,7 @@ typedef void (*f_streset)(uint32_t, int32_t *, int32_t *);
 
 /* ---- constants ---- */
 enum { PORT_BASE = 55000, CMD_PORT = 55100, JOIN_WAIT_MS = 300, CYCLE_MS = 100, SILENT_MS = 1000,
-       TICK_MS = 20, HDR = 72, MAXDATA = 16384, NPEND = 256, DISP_IDLE_MS = 500 };
+       TICK_MS = 20, DATA_OFS = 72, MAXDATA = 16384, NPEND = 256, DISP_IDLE_MS = 500 };
 #define TRIAL_US (60LL * 60 * 1000000)
 enum { F_CYCLIC = 1, F_LEAVE, F_REQ, F_REP, F_USER };
 enum { TC_BREAD = 65003, TC_BWRITE, TC_WREAD, TC_WWRITE, TC_NPREAD, TC_NPWRITE, TC_STOP, TC_RUN,
@@ -247,7 +247,7 @@ static struct { int valid, a1addr, a1size, a2addr, a2size, mask; uint8_t name[10
 static struct { int on; uint32_t id; int64_t start_us, first_tx, last_tx, last_rx; int rx, tx, maxhold, minhold; } tm;
 static struct { int on; uint32_t id; int64_t start_us, stop_us; HFA_IP log[10]; } dl;
 static HFA_SLAVES_INFO g_io;
-static uint8_t txb[HDR + 2 * MAXDATA], rxb[65536];
+static uint8_t txb[DATA_OFS + 2 * MAXDATA], rxb[65536];
 
 typedef struct { int tcp, fd, run; char ip[32]; pthread_t th, job; } srv_t;
 static srv_t srv[2] = { { 0, -1, 0, "", 0, 0 }, { 1, -1, 0, "", 0, 0 } };
@@ -393,9 +393,9 @@ static void send_cyclic(int periodic)
     f[42] = f[43] = 0;
     w32(f + 44, me.a1addr); w32(f + 48, me.a1size); w32(f + 52, me.a2addr); w32(f + 56, me.a2size);
     w32(f + 60, me.token); w32(f + 64, me.minframe); w32(f + 68, me.run);
-    memcpy(f + HDR, B1 + me.a1addr, me.a1size);
-    memcpy(f + HDR + me.a1size, c2 + me.a2addr, 2 * me.a2size);
-    send_all(f, HDR + me.a1size + 2 * me.a2size);
+    memcpy(f + DATA_OFS, B1 + me.a1addr, me.a1size);
+    memcpy(f + DATA_OFS + me.a1size, c2 + me.a2addr, 2 * me.a2size);
+    send_all(f, DATA_OFS + me.a1size + 2 * me.a2size);
     g_log.Frame.SendCyclic++;
     if (periodic) {
         int64_t t = now_us();
@@ -415,10 +415,10 @@ static void send_msg(int type, int dst, const msg_t *m)
     if (m->name) memcpy(f + 48, m->name, 10);
     if (m->sub) memcpy(f + 58, m->sub, 6);
     w32(f + 64, m->n); w32(f + 68, m->nerr);
-    if (m->n) memcpy(f + HDR, m->data, m->n);
-    if (m->nerr) memcpy(f + HDR + m->n, m->err, m->nerr);
-    if (dst == 255) { send_all(f, HDR + m->n + m->nerr); g_log.Frame.SendBroadcast++; }
-    else { send_to(dst, f, HDR + m->n + m->nerr); g_log.Frame.SendPeerToPeer++; }
+    if (m->n) memcpy(f + DATA_OFS, m->data, m->n);
+    if (m->nerr) memcpy(f + DATA_OFS + m->n, m->err, m->nerr);
+    if (dst == 255) { send_all(f, DATA_OFS + m->n + m->nerr); g_log.Frame.SendBroadcast++; }
+    else { send_to(dst, f, DATA_OFS + m->n + m->nerr); g_log.Frame.SendPeerToPeer++; }
 }
 
 /* ---- own node info, log ---- */
@@ -647,10 +647,10 @@ static void drop_peer(int n)
 /* ---- receiving (lock held) ---- */
 static void rx_cyclic(const uint8_t *f, int len, int src)
 {
-    if (len < HDR) { g_log.Cyclic.CyclicBsizeErr++; return; }
+    if (len < DATA_OFS) { g_log.Cyclic.CyclicBsizeErr++; return; }
     int a1 = r32(f + 44), s1 = r32(f + 48), a2 = r32(f + 52), s2 = r32(f + 56);
     if (a1 < 0 || s1 < 0 || a1 + s1 > 1024 || a2 < 0 || s2 < 0 || a2 + s2 > 8192 ||
-        len < HDR + s1 + 2 * s2) { g_log.Cyclic.CyclicBsizeErr++; return; }
+        len < DATA_OFS + s1 + 2 * s2) { g_log.Cyclic.CyclicBsizeErr++; return; }
     int64_t t = now_us();
     g_log.Frame.RecvCyclic++;
     if (tm.on) {
@@ -681,8 +681,8 @@ static void rx_cyclic(const uint8_t *f, int len, int src)
     static uint16_t old_in[8192], old_st[19];
     if (s && s->InDataSize) memcpy(old_in, wp(s->InDataAddress.Area, s->InDataAddress.Address), 2 * s->InDataSize);
     if (s && s->InStatusAddress.Area) memcpy(old_st, wp(s->InStatusAddress.Area, s->InStatusAddress.Address), 38);
-    if (memcmp(B1 + a1, f + HDR, s1)) { memcpy(B1 + a1, f + HDR, s1); ch |= 1; }
-    if (memcmp(c2 + a2, f + HDR + s1, 2 * s2)) { memcpy(c2 + a2, f + HDR + s1, 2 * s2); ch |= 2; }
+    if (memcmp(B1 + a1, f + DATA_OFS, s1)) { memcpy(B1 + a1, f + DATA_OFS, s1); ch |= 1; }
+    if (memcmp(c2 + a2, f + DATA_OFS + s1, 2 * s2)) { memcpy(c2 + a2, f + DATA_OFS + s1, 2 * s2); ch |= 2; }
     if (g_state == 3) return;          /* the join reports the peers when it completes */
     if (isnew) {
         post(CB_LINKIN, src, 0, 0, 0);
@@ -788,15 +788,15 @@ static void rx_frame(const uint8_t *f, int len, uint32_t from)
         else if (g_state == 3 && src >= 1 && src <= 254) peer[src].present = 0;
         return;
     }
-    if (len < HDR || type < F_REQ || type > F_USER) return;
+    if (len < DATA_OFS || type < F_REQ || type > F_USER) return;
     msg_t m = { .tcode = r16(f + 12), .result = r32(f + 16), .addr = (uint32_t)r32(f + 20), .count = r32(f + 24),
                 .a1addr = r32(f + 28), .a1size = r32(f + 32), .a2addr = r32(f + 36), .a2size = r32(f + 40),
                 .mask = r32(f + 44), .name = f + 48, .sub = f + 58, .n = r32(f + 64), .nerr = r32(f + 68) };
-    if (m.n < 0 || m.nerr < 0 || m.n > MAXDATA || m.nerr > MAXDATA || HDR + m.n + m.nerr > len) {
+    if (m.n < 0 || m.nerr < 0 || m.n > MAXDATA || m.nerr > MAXDATA || DATA_OFS + m.n + m.nerr > len) {
         g_log.Message.RecvErr++;
         return;
     }
-    m.data = f + HDR; m.err = f + HDR + m.n;
+    m.data = f + DATA_OFS; m.err = f + DATA_OFS + m.n;
     if (dst == 255) g_log.Frame.RecvBroadcast++; else g_log.Frame.RecvPeerToPeer++;
     ip_count(g_log.IP.Log, from);
     if (dl.on) ip_count(dl.log, from);
