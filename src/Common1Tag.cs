@@ -20,7 +20,8 @@ namespace DALMEZA.FLnetCtrl
         protected Tag1TriggerEnum m_nTrigger = Tag1TriggerEnum.BitOnOff;
         protected byte m_nBit;
         /// <summary>
-        /// Bit value read at the last reset, kept as the reference for change detection.
+        /// Bit value read at the last reset or detection pass, kept as the reference for change
+        /// detection.
         /// </summary>
         internal bool m_bBeforeBit;
         internal bool m_bCompareBit;

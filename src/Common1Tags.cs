@@ -34,7 +34,7 @@ namespace DALMEZA.FLnetCtrl
             }
 
             set{
-                // Unlike Add, this checks the link state with no per-tag check override.
+                // Unlike Add, which returns MyNodeLinkIn, this throws while linked in.
                 if(Global.m_FLnetDll.IsLinkIn()){
                     new FLnetException(BaseErrorEnum.SetProperty1TagsFault, ErrorNumberEnum.LinkIn);
                 }

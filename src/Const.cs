@@ -320,9 +320,9 @@ namespace DALMEZA.FLnetCtrl
 			}
 
 			/// <summary>
-			/// Result codes for joining the link; 0 means the join succeeded. The non-zero values
-			/// follow the same order as the first entries of LinkErrorNumberEnum: node number
-			/// overlap 1, common area overlap 2.
+			/// Result codes for joining the link; 0 means the join succeeded. Node number overlap 1
+			/// and common area overlap 2 have the same values in LinkErrorNumberEnum; token mode
+			/// unmatch 3 does not.
 			/// </summary>
 			public struct LinkInReason
 			{
@@ -624,7 +624,7 @@ namespace DALMEZA.FLnetCtrl
 				public struct Property
 				{
 					/// <summary>
-					/// Top-level property names. The order matches ParamNo.Property.
+					/// Top-level property names, the same entries as ParamNo.Property 0-14.
 					/// </summary>
 					public const string LinkState		= "LinkStateプロパティ";
 					public const string NodeNo			= "NodeNoプロパティ";

@@ -314,7 +314,7 @@ namespace DALMEZA.FLnetCtrl
 
 		/// <summary>
 		/// ネットワークパラメータライト要求を受けました。値をCommonSend/NodeNameへ取り込み(ライブラリは呼ばない)、
-		/// イベントを発生させて正常応答します。
+		/// イベントを発生させて応答します(領域が不正ならエラー応答)。
 		/// </summary>
 		internal void OnNetParamWriteRequested(byte nNodeNo, CommonArea oCommon, string sNodeName, bool bCommonFlg, bool bNodeNameFlg)
 		{

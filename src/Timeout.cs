@@ -239,7 +239,7 @@ namespace DALMEZA.FLnetCtrl
 		}
 		/// <summary>
 		/// Expects the "LinkIn,MessageSend,MessageReply" form from ToString. The values go through
-		/// the setters, so they are range-checked and, if linked, sent to the driver.
+		/// the setters, so they are range-checked; the new object is not linked to the driver.
 		/// </summary>
 		internal static Timeout Parse(string s)
 		{
